@@ -247,7 +247,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web {
         Logger.Information(Logger.LogMode.USER, Logger.FormatDebugProcess, "Username", userName.Text);
         string strUserID = userName.Text;             //ユーザID
         string strPass = password.Text;               //パスワード
-        // SendLogin fills this through its ref parameter with the domain of the authenticated
+        // SendLogin fills this through its out parameter with the domain of the authenticated
         // account.
         string strDomain = string.Empty;              //ドメイン
 
@@ -255,7 +255,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web {
         using (PipeClient pclient = new PipeClient()) {                //ログイン認証実行
           // The using block disposes the pipe client after every attempt, including when the
           // failure branch throws.
-          uint resultcode = pclient.SendLogin(strUserID, strPass, ref strDomain);   //ログイン認証
+          uint resultcode = pclient.SendLogin(strUserID, strPass, out strDomain);   //ログイン認証
           // Enum.Parse accepts a numeric string even when no ResultCode member has that value. Any
           // code other than Success, known or unknown, therefore takes the failure branch.
           ResultCode result = (ResultCode)Enum.Parse(typeof(ResultCode), resultcode.ToString());

@@ -366,6 +366,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 // SetResource has set the texts in the same language. A text mismatch makes
                 // FindByText return null, and the catch below ends the method with the remaining
                 // fields unset.
+                NTPRadioButton.ClearSelection();
                 if (dtSetting.UseNtp)
                 {
                     NTPRadioButton.Items.FindByText(ULT.ExternalResourceManager.GetString("NTPRadiobutton", _languageType)).Selected = true;

@@ -209,7 +209,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 typeof(Constants.PasswordChangeFlag)
                 , ConfigurationManager.AppSettings["PasswordChangeFlag"].ToString());
             //パスワード変更チェック
-            if (passwordFlg == Constants.PasswordChangeFlag.OFF)
+            if (passwordFlg == Constants.PasswordChangeFlag.Unchanged)
             {
                 //パスワードの変更有無を判断し、パスワードの変更をいない場合。
                 Logger.Debug(Logger.LogMode.DebugLog, Logger.FormatDebugProcess, _fileName, (int)PositionNo.FinishButton_Click_Junction1);
@@ -263,7 +263,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
                         Logger.Debug(Logger.LogMode.DebugLog, Logger.FormatDebugProcess, _fileName, (int)PositionNo.FinishButton_Click_Junction4);
                         //完了自動処理をスキップする。
-                        if (UpdateConfigValue("Phase2Flag", ((int)Constants.Phase2Flag.ON).ToString()) == false)
+                        if (UpdateConfigValue("Phase2Flag", ((int)Constants.Phase2Flag.Complete).ToString()) == false)
                         {
                             Logger.Debug(Logger.LogMode.DebugLog, Logger.FormatDebugProcess, _fileName, (int)PositionNo.FinishButton_Click_Junction5);
                             MessageArea.InnerHtml = ExternalResourceManager.GetString("InternalErrorMsg", _languageType) + string.Format("({0})", 2000000014u) + "</br>"; ;
@@ -281,7 +281,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
                         Logger.Debug(Logger.LogMode.DebugLog, Logger.FormatDebugProcess, _fileName, (int)PositionNo.FinishButton_Click_Junction6); 
 
-                        if (UpdateConfigValue("Proc2Flag", ((int)Constants.BatProc2Flag.OK).ToString()) == false)
+                        if (UpdateConfigValue("Proc2Flag", ((int)Constants.BatProc2Flag.Complete).ToString()) == false)
                         {
                             Logger.Debug(Logger.LogMode.DebugLog, Logger.FormatDebugProcess, _fileName, (int)PositionNo.FinishButton_Click_Junction7);
                             //内部エラーの場合は、内部エラー（エラーメッセージ＋エラーコード）を表示し、処理修了する。
@@ -294,7 +294,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
                         Logger.Debug(Logger.LogMode.DebugLog, Logger.FormatDebugProcess, _fileName, (int)PositionNo.FinishButton_Click_Junction12);
 
-                        if (UpdateConfigValue("Proc2Flag", ((int)Constants.BatProc2Flag.NG).ToString()) == false)
+                        if (UpdateConfigValue("Proc2Flag", ((int)Constants.BatProc2Flag.Error).ToString()) == false)
                         {
                             Logger.Debug(Logger.LogMode.DebugLog, Logger.FormatDebugProcess, _fileName, (int)PositionNo.FinishButton_Click_Junction13);
                             //内部エラーの場合は、内部エラー（エラーメッセージ＋エラーコード）を表示し、処理修了する。
@@ -380,7 +380,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
                     //StartingKind　:　完了処理起動種別フラグ
                     //("0"：順次完了自動処理中の電源投入、"1"：通常処理ボタンによる処理)
-                    if (UpdateConfigValue("StartingKind", ((int)Constants.StartingKind.OK).ToString()) == false)
+                    if (UpdateConfigValue("StartingKind", ((int)Constants.StartingKind.Wui).ToString()) == false)
                     {
                         Logger.Debug(Logger.LogMode.DebugLog, Logger.FormatDebugProcess, _fileName, (int)PositionNo.FinishButton_Click_Junction11); 
                         MessageArea.InnerHtml = ExternalResourceManager.GetString("InternalErrorMsg", _languageType) + string.Format("({0})", 2000000018u) + "</br>"; ;
@@ -431,7 +431,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
             using (PipeClient client = new PipeClient())
             {
-                uint send_status = client.SendRebootShutdown(PipeClient.ModeRebootShutdown.MODE_REBOOT);
+                uint send_status = client.SendRebootShutdown(PipeClient.ModeRebootShutdown.Reboot);
 
                 if (send_status == (uint)ResultCode.ApplicianceServerOk)
                 {

@@ -5,7 +5,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Pelvitia.BackupExec.ApplianceTool.Utilities;
-using Pelvitia.BackupExec.ApplianceTool.Utilities.NicInfo;
+using static Pelvitia.BackupExec.ApplianceTool.Utilities.NicInfo;
 
 using System.Configuration;
 using System.Net;
@@ -342,7 +342,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             try
             {
                 //パイプ通信クラス
-                const PipeClient.ModeNetworkState mode = PipeClient.ModeNetworkState.AddMode;
+                const PipeClient.ModeNetworkState mode = PipeClient.ModeNetworkState.Add;
                 uint rc;
                 using (PipeClient pipe = new PipeClient())
                 {
@@ -1011,24 +1011,24 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     if (setting.IP == touchPanelIpAddress)
                     {
                         //タッチパネル登録状態の場合
-                        nicArrayList.Add(new NetworkData(0, ConfigureState.TouchPanel, setting));
+                        nicArrayList.Add(new NetworkData(0, ConfigureState.best, setting));
                         isTouchPanelIpRegistered = true;
                     }
                     else if (setting.GateWay == fBUGatewayIP)
                     {
                         //sgmon対象NIC登録状態の場合
-                        nicArrayList.Add(new NetworkData(0, ConfigureState.SgMonNIC, setting));
+                        nicArrayList.Add(new NetworkData(0, ConfigureState.fbu, setting));
                         isTouchPanelIpRegistered = true;
                     }
                     else if (setting.IP != string.Empty)
                     {
                         //ユーザー登録状態の場合
-                        nicArrayList.Add(new NetworkData(0, ConfigureState.UserRegist, setting));
+                        nicArrayList.Add(new NetworkData(0, ConfigureState.configured, setting));
                     }
                     else
                     {
                         //リスト表示対象外（未登録の場合）
-                        nicArrayList.Add(new NetworkData(0, ConfigureState.Unregistered, setting));
+                        nicArrayList.Add(new NetworkData(0, ConfigureState.unconfigured, setting));
                     }
                 }
                 //タッチパネルが未登録の場合、NICに情報を登録する
@@ -1037,7 +1037,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     // Adds an empty TouchPanel entry when no adapter holds the configured address,
                     // so a touch-panel row is still shown. All its text fields are empty.
                     NetworkSetting touchNetSetting = new NetworkSetting(string.Empty, string.Empty, 8, string.Empty, string.Empty);
-                    nicArrayList.Add(new NetworkData(0, ConfigureState.TouchPanel, touchNetSetting));
+                    nicArrayList.Add(new NetworkData(0, ConfigureState.best, touchNetSetting));
                 }
                 //LINQでコントロールパネルのNIC情報項目を並び替えて表示する。
                 NetworkData[] nicArray = (NetworkData[])nicArrayList.ToArray(typeof(NetworkData));
@@ -1078,7 +1078,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 {
                     // Registered entries past the limit are neither shown nor offered for adding.
                     // Unregistered adapters always go to the drop-down, whatever the limit.
-                    if (setting.State != ConfigureState.Unregistered && lineNo + 1 <= maxSetNic)
+                    if (setting.State != ConfigureState.unconfigured && lineNo + 1 <= maxSetNic)
                     {
                         // lineNo is incremented before use, so the first row filled is 1, matching
                         // DispLineNo.line01.
@@ -1089,7 +1089,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
                         // Both branches show the row. Only the branch for non-touch-panel,
                         // non-SgMon rows drives the RDP rewrite.
-                        if (setting.State == ConfigureState.TouchPanel || setting.State == ConfigureState.SgMonNIC)
+                        if (setting.State == ConfigureState.best || setting.State == ConfigureState.fbu)
                         {
                             //DHCP変更不可部品に変更を行う
                             Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugProcess, _fileName, (int)PositionNo.no58);
@@ -1119,7 +1119,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                             }
                         }
                     }
-                    else if (setting.State == ConfigureState.Unregistered)
+                    else if (setting.State == ConfigureState.unconfigured)
                     {
                         //未設定状態のNICは追加登録画面の選択対象リストに表示
                         NICDisplayNameInput.Items.Add(new ListItem(setting.NetworkSetting.DisplayName, setting.NetworkSetting.NicID.ToString()));
@@ -1355,7 +1355,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 Logger.Debug(Logger.LogMode.RELEASE_MODE,
                     Logger.FormatDebugParameter, strParam);
                 //コントロールパネルの設定を行うパイプのプログラムを呼び出す
-                const PipeClient.ModeNetworkState mode = PipeClient.ModeNetworkState.RemoveMode;
+                const PipeClient.ModeNetworkState mode = PipeClient.ModeNetworkState.Remove;
                 uint rc;
                 using (PipeClient pipe = new PipeClient())
                 {

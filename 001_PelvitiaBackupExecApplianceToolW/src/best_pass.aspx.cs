@@ -155,7 +155,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             HeadlineUserInput.Text = ExternalResourceManager.GetString("NoteSecurityDomainConfFirstLabel", _languageType);
             UserNameLabel.Text = ExternalResourceManager.GetString("UsernameLabel", _languageType);
             Constants.PasswordChangeFlag flagParam = (Constants.PasswordChangeFlag)Enum.Parse(typeof(Constants.PasswordChangeFlag), ConfigurationManager.AppSettings["PasswordChangeFlag"].ToString());
-            if (flagParam == Constants.PasswordChangeFlag.Require)
+            if (flagParam == Constants.PasswordChangeFlag.Unchanged)
             {
                 UserPwLabel.Text = ExternalResourceManager.GetString("RequiredPasswordLabel", _languageType);
             }
@@ -250,11 +250,11 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     case ResultCode.SUCCESS:
                         Logger.Debug(Logger.LogMode.Both, Logger.FormatDebugProcess, _fileName, (int)PositionNo.no17);
                         returnAdminUserName = RewriteWebconfig("AdminUserName", userName);
-                        //「パスワード変更要求」フラグが1:変更要求中の場合、0:通常状態に戻す
+                        //「パスワード変更」フラグが0:未変更の場合、1:変更済みにする
                         Constants.PasswordChangeFlag flagParam = (Constants.PasswordChangeFlag)Enum.Parse(typeof(Constants.PasswordChangeFlag), ConfigurationManager.AppSettings["PasswordChangeFlag"].ToString());
-                        if (flagParam == Constants.PasswordChangeFlag.Require)
+                        if (flagParam == Constants.PasswordChangeFlag.Unchanged)
                         {
-                            int passwordChange = (int)Constants.PasswordChangeFlag.Normal;
+                            int passwordChange = (int)Constants.PasswordChangeFlag.Changed;
                             returnPasswordChangeFlag = RewriteWebconfig("PasswordChangeFlag", passwordChange.ToString());
                         }
                         break;

@@ -196,7 +196,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     //引数格納変数宣言・初期化
                     string proxyServer = string.Empty;
                     int proxyPort = 0;
-                    PipeClient.ModeProxyState proxyMode = PipeClient.ModeProxyState.Disabled;
+                    PipeClient.ModeProxyState proxyMode = PipeClient.ModeProxyState.DontUseProxy;
 
                     if (EnableProxyCheckBox.Checked == true)
                     {
@@ -205,7 +205,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                         // number, or is empty, throws into the catch, which shows the generic
                         // error. When the proxy is disabled, server "" and port 0 are sent.
                         proxyPort = Int32.Parse(ProxyPortTextBox.Text);
-                        proxyMode = PipeClient.ModeProxyState.EnableProxy;
+                        proxyMode = PipeClient.ModeProxyState.UseProxy;
                     }
 
                     // These settings are read from appSettings and not from the session. A missing

@@ -178,7 +178,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
             {
                 // 一覧取得
                 System.Collections.Generic.List<NetworkSetting> list = new System.Collections.Generic.List<NetworkSetting>();
-                SettingManager.GetNetworkSetting(out list);
+                SettingManager.GetNetworkSetting(ref list);
 
                 // gateway取得
                 string gateway = ConfigurationManager.AppSettings[Constants.ConfigFBUGatewayIP];

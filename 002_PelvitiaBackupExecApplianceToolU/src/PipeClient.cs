@@ -35,6 +35,11 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
         /// </summary>
         private const int SizeReceiveBuffer = 20000;
 
+        /// <summary>
+        /// Windows以外（Mono）のパイプはメッセージモードとWaitForPipeDrainを持たないため、1回のReadを応答とする
+        /// </summary>
+        private static readonly bool IsWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;
+
         #endregion
 
         #region "Other"
@@ -92,11 +97,12 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
         public enum ModeNetworkState : uint
         {
             /// <summary>
-            /// Sent as the network Mode: Add = 0, Remove = 1, Check = 2.
+            /// Sent as the network Mode: Add = 0, Remove = 1, Check = 2, UseDHCP = 3.
             /// </summary>
             Add,    // 追加
             Remove, // 削除
             Check,  // 存在確認
+            UseDHCP, // DHCPを使用
         };
 
         /// <summary>
@@ -248,7 +254,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
             // ReadMode can only be set after Connect, because the pipe handle exists only from
             // then on. Message mode makes each Read return at most one server message and lets
             // IsMessageComplete report a reply that did not fit.
-            _pipeClient.ReadMode = PipeTransmissionMode.Message;
+            if (IsWindows) _pipeClient.ReadMode = PipeTransmissionMode.Message;
 
             Logger.Debug(Logger.LogMode.Detail, Logger.FormatDebugEnd, FileName, (int)PositionNo.Constructor);
         }   // PipeClient()
@@ -345,7 +351,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                 _pipeClient.Write(requestBuff, 0, requestBuff.Length);
                 // Blocks until the server has read the whole request, so the Read below receives
                 // the reply to this request.
-                _pipeClient.WaitForPipeDrain();
+                if (IsWindows) _pipeClient.WaitForPipeDrain();
                 // 20000 bytes is the largest reply accepted in one read. A longer message fills
                 // the buffer, leaves IsMessageComplete false, and is reported as 2000000004. The
                 // rest of that message stays in the pipe.
@@ -354,7 +360,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                 int responseSize = _pipeClient.Read(readFromPipeBuffer, 0, SizeReceiveBuffer);
 
                 //パイプに1メッセージのデータがすべて受け取れたか、受け取りたか
-                if (!_pipeClient.IsMessageComplete)
+                if (IsWindows && !_pipeClient.IsMessageComplete)
                 {
                     Logger.Debug(Logger.LogMode.Detail, Logger.FormatDebugProcess, FileName, (int)PositionNo.PipeClientReadFailed);
 
@@ -420,13 +426,13 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                 byte[] requestBuff = pc.ToByteArray(request);
                 //WriteすればSATARTが実行される
                 _pipeClient.Write(requestBuff, 0, requestBuff.Length);
-                _pipeClient.WaitForPipeDrain();
+                if (IsWindows) _pipeClient.WaitForPipeDrain();
                 byte[] readFromPipeBuffer = new byte[SizeReceiveBuffer];
                 //送信先よりの応答取得
                 int responseSize = _pipeClient.Read(readFromPipeBuffer, 0, SizeReceiveBuffer);
 
                 //パイプに1メッセージのデータがすべて受け取れたか、受け取りたか
-                if (!_pipeClient.IsMessageComplete)
+                if (IsWindows && !_pipeClient.IsMessageComplete)
                 {
                     Logger.Debug(Logger.LogMode.Detail, Logger.FormatDebugProcess, FileName, (int)PositionNo.PipeClientReadFailedGetMessage);
 
