@@ -70,6 +70,8 @@ namespace ApplianceTool.Tests
                 DateTimeSetting absent = SettingManager.GetDateTimeSetting();
                 Assert.Equal("", absent.NTP);
                 Assert.False(absent.UseNtp);
+                // The date-time page selects this id in its list of GetSystemTimeZones().
+                Assert.Contains(TimeZoneInfo.GetSystemTimeZones(), z => z.Id == absent.TimeZone);
 
                 using (RegistryKey parameters = Registry.LocalMachine.CreateSubKey(key))
                 {

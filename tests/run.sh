@@ -8,7 +8,10 @@ dotnet build -nologo -v q stubs/ApplianceService/ApplianceService.csproj
 dotnet build -nologo -v q tests/ApplianceTool.Tests.csproj
 
 ns=appliance-test-$$
+# The pipe is a socket in the temp folder: the tests use a folder of their own.
+export TMPDIR=$(mktemp -d)
 cleanup() {
+    rm -rf "$TMPDIR"
     for i in 1 2 3; do ip link del "at$$-$i" 2>/dev/null || true; done
     ip netns del "$ns" 2>/dev/null || true
 }

@@ -194,10 +194,19 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                     }
                 }
                 DateTime now = DateTime.Now;
+                // 画面の一覧（GetSystemTimeZones）に無いID（MonoではEtc/UTC等）は、夏冬とも同じオフセットの一覧のIDで返す
+                DateTime halfYear = now.AddMonths(6);
+                string timeZoneId = TimeZoneInfo.GetSystemTimeZones()
+                    .Where(z => z.GetUtcOffset(now) == TimeZoneInfo.Local.GetUtcOffset(now)
+                             && z.GetUtcOffset(halfYear) == TimeZoneInfo.Local.GetUtcOffset(halfYear))
+                    .Select(z => z.Id)
+                    .OrderBy(id => id != TimeZoneInfo.Local.Id)
+                    .DefaultIfEmpty(TimeZoneInfo.Local.Id)
+                    .First();
                 return new DateTimeSetting(ntp,
                                            now.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture),
                                            now.ToString("HH:mm:ss", CultureInfo.InvariantCulture),
-                                           TimeZoneInfo.Local.Id,
+                                           timeZoneId,
                                            useNtp);
             }
             catch (Exception ex)
