@@ -146,8 +146,6 @@ namespace ApplianceTool.Tests
             _web.Post("displayButton");
             Assert.Contains(" INFO ", _web.Html);
             Assert.DoesNotContain(" DEBUG ", _web.Html);
-            // Each post starts from a fresh page: a shown log goes into the view state.
-            _web.Get("best_log.aspx");
             _web.Post("displayButton", "logType=1");
             Assert.Contains(" DEBUG ", _web.Html);
 
@@ -157,7 +155,6 @@ namespace ApplianceTool.Tests
             Directory.CreateDirectory(detail);
             try
             {
-                _web.Get("best_log.aspx");
                 _web.Post("displayButton", "logType=1");
                 Assert.Contains(Text("LogFileNotFoundMsg"), _web.Html);
             }
