@@ -47,7 +47,7 @@ namespace ApplianceTool.Tests
             Logger.Debug(Logger.LogMode.Detail, Logger.FormatDebugStart, "below-level", 1);
             Logger.Information(Logger.LogMode.Operation, Logger.FormatInformation, "保存", "operation-only");
             Logger.Error(Logger.LogMode.Both, new InvalidOperationException("inner-text"), Logger.FormatDebugException, "both-files", 2);
-            Logger.Error(Logger.LogMode.Null, "not-written");
+            Logger.Error(Logger.LogMode.Null, "null-mode");
             Logger.Error(Logger.LogMode.ConsoleOnly, "console-only");
 
             string simple = File.ReadAllText(Path.Combine(_dir, "simple.log"), Sjis);
@@ -57,7 +57,9 @@ namespace ApplianceTool.Tests
             Assert.Contains(LogLevel.Error.LogMark() + " [both-files:2] Exception", simple);
             Assert.Contains("inner-text", detail);
             Assert.DoesNotContain("below-level", simple + detail);
-            Assert.DoesNotContain("not-written", simple + detail);
+            // Null is one more name of the file: best.datetime.aspx.cs logs its actions with it.
+            Assert.Contains("null-mode", simple);
+            Assert.Contains("null-mode", detail);
             Assert.DoesNotContain("console-only", simple + detail);
         }
 

@@ -21,7 +21,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
 
         /// <summary>
         /// 出力先
-        /// The files use many names; they are aliases of four real choices read from the names.
+        /// The files use many names; they are aliases of three real choices read from the names.
         /// </summary>
         public enum LogMode
         {
@@ -29,26 +29,35 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
             /// ファイルのみ
             /// </summary>
             File = 0,
-            Detail = File, DebugOnly = File, DebugLog = File, Local = File, USER = File,
-            INFORMATION = File, Operation = File, MessageLogFile = File, CatalogLog = File,
-            LogUi = File, LogDbAndEvent = File, LogFile = File, Error = File,
-            RELEASE_MODE = File, PROGRESSMESSAGE = File,
+            Detail = File,
+            DebugOnly = File,
+            DebugLog = File,
+            Local = File,
+            USER = File,
+            INFORMATION = File,
+            Operation = File,
+            MessageLogFile = File,
+            CatalogLog = File,
+            LogUi = File,
+            LogDbAndEvent = File,
+            LogFile = File,
+            Error = File,
+            RELEASE_MODE = File,
+            PROGRESSMESSAGE = File,
+            Null = File,
 
             /// <summary>
             /// ファイルとコンソール
             /// </summary>
             Both = 1,
-            ConsoleAndFile = Both, DebugAndConsole = Both, Full = Both,
+            ConsoleAndFile = Both,
+            DebugAndConsole = Both,
+            Full = Both,
 
             /// <summary>
             /// コンソールのみ
             /// </summary>
             ConsoleOnly = 2,
-
-            /// <summary>
-            /// 出力しない
-            /// </summary>
-            Null = 3,
         }
 
         #endregion
@@ -185,7 +194,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
             {
                 lock (_lock)
                 {
-                    if (!_initialized || mode == LogMode.Null || level < _logLevel)
+                    if (!_initialized || level < _logLevel)
                     {
                         return;
                     }

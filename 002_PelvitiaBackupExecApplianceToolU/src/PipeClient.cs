@@ -254,7 +254,10 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
             // ReadMode can only be set after Connect, because the pipe handle exists only from
             // then on. Message mode makes each Read return at most one server message and lets
             // IsMessageComplete report a reply that did not fit.
-            if (IsWindows) _pipeClient.ReadMode = PipeTransmissionMode.Message;
+            if (IsWindows)
+            {
+                _pipeClient.ReadMode = PipeTransmissionMode.Message;
+            }
 
             Logger.Debug(Logger.LogMode.Detail, Logger.FormatDebugEnd, FileName, (int)PositionNo.Constructor);
         }   // PipeClient()
@@ -351,7 +354,10 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                 _pipeClient.Write(requestBuff, 0, requestBuff.Length);
                 // Blocks until the server has read the whole request, so the Read below receives
                 // the reply to this request.
-                if (IsWindows) _pipeClient.WaitForPipeDrain();
+                if (IsWindows)
+                {
+                    _pipeClient.WaitForPipeDrain();
+                }
                 // 20000 bytes is the largest reply accepted in one read. A longer message fills
                 // the buffer, leaves IsMessageComplete false, and is reported as 2000000004. The
                 // rest of that message stays in the pipe.
@@ -426,7 +432,10 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                 byte[] requestBuff = pc.ToByteArray(request);
                 //WriteすればSATARTが実行される
                 _pipeClient.Write(requestBuff, 0, requestBuff.Length);
-                if (IsWindows) _pipeClient.WaitForPipeDrain();
+                if (IsWindows)
+                {
+                    _pipeClient.WaitForPipeDrain();
+                }
                 byte[] readFromPipeBuffer = new byte[SizeReceiveBuffer];
                 //送信先よりの応答取得
                 int responseSize = _pipeClient.Read(readFromPipeBuffer, 0, SizeReceiveBuffer);
