@@ -25,8 +25,8 @@ namespace ApplianceTool.Tests
             // with "" (null would count as configured, or as fbu when FBUGatewayIP is unset).
             Assert.DoesNotContain(list, n => n.IP.StartsWith("127."));
             Assert.Contains(list, n => n.IP == "" && n.NetMask == "" && n.GateWay == "");
-            string expected = list.Where(n => n.IP != "").OrderBy(n => n.NicID).First().IP;
-            Assert.Equal(expected, NicInfo.GetNetworkLinkIP());
+            // eth1, the lowest adapter with an address (run.sh)
+            Assert.Equal("192.0.2.10", NicInfo.GetNetworkLinkIP());
         }
 
         [Fact]
@@ -60,11 +60,10 @@ namespace ApplianceTool.Tests
         [Fact]
         public void GetDateTimeSetting_ReadsW32TimeParameters()
         {
+            // Mono keeps its emulated registry where MONO_REGISTRY_PATH says: run.sh sets it to a
+            // folder of the run's own.
             const string key = @"SYSTEM\CurrentControlSet\Services\W32Time\Parameters";
-            string registry = Path.Combine(Path.GetTempPath(), "registry-" + Guid.NewGuid().ToString("N"));
-            string saved = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
-            // Mono keeps its emulated registry where MONO_REGISTRY_PATH says.
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+            Assert.NotNull(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"));
             try
             {
                 DateTimeSetting absent = SettingManager.GetDateTimeSetting();
@@ -85,11 +84,6 @@ namespace ApplianceTool.Tests
             finally
             {
                 Registry.LocalMachine.DeleteSubKeyTree(key, false);
-                Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", saved);
-                if (Directory.Exists(registry))
-                {
-                    Directory.Delete(registry, true);
-                }
             }
         }
     }

@@ -91,7 +91,7 @@ namespace ApplianceTool.Tests
             Assert.Contains(Text("HasBeenCompletedMsg"), s.Html);
             Assert.StartsWith("SetDNSSetting IPAddress=192.0.2.53,198.51.100.53 Suffix=corp.example,lab ", Lines(mark, "SetDNSSetting").Single());
             s.Post("SaveDNS", "DnsIP=192.0.2.999");
-            Assert.Contains(Text("DNSInvalidIpAddressMsg"), s.Html);
+            Assert.Contains(Text("DNSInvalidIpAddressMsg") + "(" + (int)ResultCode.ERROR_INVALID_IP + ")", s.Html);
         }
 
         [Fact]
@@ -139,6 +139,7 @@ namespace ApplianceTool.Tests
             s.Post("SaveButton");
             Assert.Contains(Text("ConfigurationCompletedAndWaitMsg"), s.Html);
             Assert.Contains(" Date=" + date + " Time=", Lines(mark, "SetDateTimeSetting").Single());
+            Assert.Contains(Text("DateAndTimeConfigurationTabThird") + " : " + Text("SaveButton"), SimpleLog(s));
         }
 
         [Fact]
@@ -150,6 +151,7 @@ namespace ApplianceTool.Tests
 
             var checkedItems = Regex.Matches(s.Html, "<input[^>]*NTPRadioButton[^>]*>").Cast<Match>().Where(m => m.Value.Contains("checked"));
             Assert.Equal(new[] { shown }, checkedItems.Select(m => Regex.Match(m.Value, "value=\"(\\d)\"").Groups[1].Value));
+            Assert.Contains(Text("DateAndTimeConfigurationTabThird") + " : " + Text("ResetButton"), SimpleLog(s));
         }
 
         [Fact]
@@ -173,7 +175,7 @@ namespace ApplianceTool.Tests
             WebSession s = SignIn("best_finish.aspx");
             s.Post("FinishButton");
 
-            Assert.Contains(Text("InstallCompletedMsg"), s.Html);
+            Assert.Contains(BatchLine("BatProcErr3") + "</br>" + Text("InstallCompletedMsg"), s.Html);
             Assert.Equal(new[] { "1", "1", "1" }, new[] { "Phase2Flag", "Proc2Flag", "StartingKind" }.Select(AppSetting));
             int mark = _site.ServiceOutput.Length;
             s.Post("RebootButton");
@@ -184,14 +186,27 @@ namespace ApplianceTool.Tests
         [Fact]
         public void Finish_FailingBatch_ShowsItsErrorText()
         {
+            foreach (string key in new[] { "Phase2Flag", "Proc2Flag", "StartingKind" }) _site.SetAppSetting(key, "0");
             _site.SetAppSetting("PasswordChangeFlag", "1");
             _site.StartService("0", Batch("ok", 0), Batch("fail", 3), Batch("ok", 0));
             WebSession s = SignIn("best_finish.aspx");
             s.Post("FinishButton");
 
-            string errorFile = Path.Combine(_site.WebRoot, AppSetting("BatProcErr2"));
-            Assert.Contains(File.ReadAllLines(errorFile, Encoding.GetEncoding("shift_jis")).Last(), s.Html);
+            // The lines of batches 1 and 2, not 3; batch 2's storage error (2) sets Proc2Flag 2 and
+            // Phase2Flag 1, and setup mode stays.
+            Assert.Contains(BatchLine("BatProcErr1"), s.Html);
+            Assert.Contains(BatchLine("BatProcErr2"), s.Html);
+            Assert.DoesNotContain(BatchLine("BatProcErr3"), s.Html);
+            Assert.Equal(new[] { "1", "2", "0" }, new[] { "Phase2Flag", "Proc2Flag", "StartingKind" }.Select(AppSetting));
             Assert.DoesNotMatch("<input[^>]*RebootButton", s.Html);
+        }
+
+        /// <summary>The simple log as best_log.aspx shows it.</summary>
+        private static string SimpleLog(WebSession s)
+        {
+            s.Get("best_log.aspx");
+            s.Post("displayButton");
+            return s.Html;
         }
 
         private WebSession SignIn(string page)
@@ -219,6 +234,12 @@ namespace ApplianceTool.Tests
         {
             return XDocument.Load(Path.Combine(_site.WebRoot, "Web.config")).Descendants("add")
                 .Single(a => (string)a.Attribute("key") == key).Attribute("value").Value;
+        }
+
+        /// <summary>The English line of a setup batch's text file.</summary>
+        private string BatchLine(string key)
+        {
+            return File.ReadAllLines(Path.Combine(_site.WebRoot, AppSetting(key)), Encoding.GetEncoding("shift_jis")).Last();
         }
 
         /// <summary>The stand-in's lines of one request kind printed since mark.</summary>

@@ -10,6 +10,8 @@ dotnet build -nologo -v q tests/ApplianceTool.Tests.csproj
 ns=appliance-test-$$
 # The pipe is a socket in the temp folder: the tests use a folder of their own.
 export TMPDIR=$(mktemp -d)
+# Mono keeps its emulated registry (the date-time setting) where this says: a folder of the run's own.
+export MONO_REGISTRY_PATH=$TMPDIR/registry
 cleanup() {
     rm -rf "$TMPDIR"
     for i in 1 2 3; do ip link del "at$$-$i" 2>/dev/null || true; done
