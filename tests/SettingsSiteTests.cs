@@ -19,6 +19,9 @@ namespace ApplianceTool.Tests
     /// </summary>
     public sealed class SettingsSiteTests : IClassFixture<SiteFixture>
     {
+        /// <summary>The Web.config flags that Finish sets.</summary>
+        private static readonly string[] FinishFlags = { "Phase2Flag", "Proc2Flag", "StartingKind" };
+
         private readonly SiteFixture _site;
 
         public SettingsSiteTests(SiteFixture site)
@@ -169,14 +172,10 @@ namespace ApplianceTool.Tests
         [Fact]
         public void Finish_AfterSetup_RunsBatches_SetsFlags_OffersReboot()
         {
-            foreach (string key in new[] { "Phase2Flag", "Proc2Flag", "StartingKind" }) _site.SetAppSetting(key, "0");
-            _site.SetAppSetting("PasswordChangeFlag", "1");
-            _site.StartService("0", Batch("ok", 0), Batch("ok", 0), Batch("ok", 0));
-            WebSession s = SignIn("best_finish.aspx");
-            s.Post("FinishButton");
+            WebSession s = Finish(Batch("ok", 0), Batch("ok", 0), Batch("ok", 0));
 
             Assert.Contains(BatchLine("BatProcErr3") + "</br>" + Text("InstallCompletedMsg"), s.Html);
-            Assert.Equal(new[] { "1", "1", "1" }, new[] { "Phase2Flag", "Proc2Flag", "StartingKind" }.Select(AppSetting));
+            Assert.Equal(new[] { "1", "1", "1" }, FinishFlags.Select(AppSetting));
             int mark = _site.ServiceOutput.Length;
             s.Post("RebootButton");
             Assert.Contains(Text("RebootAndLoginAgainMsg"), s.Html);
@@ -186,19 +185,29 @@ namespace ApplianceTool.Tests
         [Fact]
         public void Finish_FailingBatch_ShowsItsErrorText()
         {
-            foreach (string key in new[] { "Phase2Flag", "Proc2Flag", "StartingKind" }) _site.SetAppSetting(key, "0");
-            _site.SetAppSetting("PasswordChangeFlag", "1");
-            _site.StartService("0", Batch("ok", 0), Batch("fail", 3), Batch("ok", 0));
-            WebSession s = SignIn("best_finish.aspx");
-            s.Post("FinishButton");
+            WebSession s = Finish(Batch("ok", 0), Batch("fail", 3), Batch("ok", 0));
 
             // The lines of batches 1 and 2, not 3; batch 2's storage error (2) sets Proc2Flag 2 and
             // Phase2Flag 1, and setup mode stays.
             Assert.Contains(BatchLine("BatProcErr1"), s.Html);
             Assert.Contains(BatchLine("BatProcErr2"), s.Html);
             Assert.DoesNotContain(BatchLine("BatProcErr3"), s.Html);
-            Assert.Equal(new[] { "1", "2", "0" }, new[] { "Phase2Flag", "Proc2Flag", "StartingKind" }.Select(AppSetting));
+            Assert.Equal(new[] { "1", "2", "0" }, FinishFlags.Select(AppSetting));
             Assert.DoesNotMatch("<input[^>]*RebootButton", s.Html);
+        }
+
+        /// <summary>
+        /// Presses Finish after setup (password changed, flags cleared) with the stand-in running
+        /// the given batches.
+        /// </summary>
+        private WebSession Finish(params string[] batches)
+        {
+            foreach (string key in FinishFlags) _site.SetAppSetting(key, "0");
+            _site.SetAppSetting("PasswordChangeFlag", "1");
+            _site.StartService("0", batches);
+            WebSession s = SignIn("best_finish.aspx");
+            s.Post("FinishButton");
+            return s;
         }
 
         /// <summary>The simple log as best_log.aspx shows it.</summary>
