@@ -1,6 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using Pelvitia.BackupExec.ApplianceTool.Utilities;
 using Xunit;
@@ -8,7 +10,7 @@ using Xunit;
 namespace ApplianceTool.Tests
 {
     /// <summary>
-    /// ExternalResourceManager, Logger and StringFormatter. Logger and ExternalResourceManager are
+    /// ExternalResourceManager, Logger, StringFormatter, BatchManager and WMIException. Logger and ExternalResourceManager are
     /// static, so these tests stay in one class (run one at a time) and each sets up its own state.
     /// </summary>
     public sealed class LibraryTests : IDisposable
@@ -91,6 +93,38 @@ namespace ApplianceTool.Tests
             Assert.Equal("\r\n<p>本文</p>\r\n", StringFormatter.ExtractBodyData(withBody));
             Assert.Equal("<p>本文だけ</p>", StringFormatter.ExtractBodyData(plain));
             Assert.Throws<FileNotFoundException>(() => StringFormatter.ExtractBodyData(Path.Combine(_dir, "none.html")));
+        }
+
+        [Fact]
+        public void ExecuteBatch_CountsABatchThatCannotStartAsFailed()
+        {
+            string ok = Path.Combine(_dir, "ok.sh"), notExecutable = Path.Combine(_dir, "plain.sh");
+            File.WriteAllText(ok, "#!/bin/sh\nexit 0\n");
+            File.WriteAllText(notExecutable, "#!/bin/sh\nexit 0\n");
+            Process.Start("chmod", "+x " + ok).WaitForExit();
+            string directory = Directory.GetCurrentDirectory();
+            try
+            {
+                Assert.Equal(2u, BatchManager.ExecuteBatch(new[] { ok, notExecutable, ok }));
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(directory); // ExecuteBatch runs in the batches' folder
+            }
+        }
+
+        [Fact]
+        public void WMIException_KeepsItsCodeThroughSerialization()
+        {
+            var formatter = new BinaryFormatter();
+            using (var stream = new MemoryStream())
+            {
+                formatter.Serialize(stream, new WMIException(5, "failed"));
+                stream.Position = 0;
+                var copy = (WMIException)formatter.Deserialize(stream);
+                Assert.Equal(5u, copy.ErrorCode);
+                Assert.Equal("failed", copy.Message);
+            }
         }
     }
 }

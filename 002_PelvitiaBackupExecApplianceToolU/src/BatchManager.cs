@@ -160,7 +160,9 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                 {
                     if (batchfiles[i] != null && 0 < batchfiles[i].Length)
                     {
-                        if (ResultError <= ProcessStart(batchfiles[i]))
+                        // 起動できなかったバッチ(-1)もエラーとする
+                        Int32 exitCode = ProcessStart(batchfiles[i]);
+                        if (exitCode < ResultSuccess || ResultError <= exitCode)
                         {
                             return (UInt32)(i + 1);
                         }
@@ -207,11 +209,13 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                 psInfo.UseShellExecute = false;
                 psInfo.CreateNoWindow = true;
 
-                Process p = Process.Start(psInfo);
-                p.WaitForExit();
+                using (Process p = Process.Start(psInfo))
+                {
+                    p.WaitForExit();
 
 
-                return p.ExitCode;
+                    return p.ExitCode;
+                }
             }
             catch (Exception ex)
             {

@@ -50,15 +50,15 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
         private NamedPipeClientStream _pipeClient = null;
 
         /// <summary>
-        /// The field is static, so every PipeClient instance in the process shares this one handle
-        /// and the owned flag below.
+        /// Each instance keeps its own handle and the owned flag below; the named mutex itself is
+        /// what keeps requests from several instances and threads apart.
         /// </summary>
-        private static Mutex _psPipeMutex = null;
+        private Mutex _psPipeMutex = null;
 
         /// <summary>
         /// This is true only between a successful WaitOne and the matching ReleaseMutex.
         /// </summary>
-        private static bool _psPipeMutexOwned = false;
+        private bool _psPipeMutexOwned = false;
 
         #endregion
 
@@ -304,15 +304,16 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
             {
                 Logger.Debug(Logger.LogMode.Detail, Logger.FormatDebugProcess, FileName, (int)PositionNo.IsDisposing);
 
-                // Close and Dispose run only while the pipe is connected. LeaveCriticalSection
-                // below runs either way, so disposing always drops any lock handle still open.
+                // Close runs only while the pipe is connected; Dispose runs either way, so a pipe
+                // the service has already closed is released too. LeaveCriticalSection below runs
+                // either way, so disposing always drops any lock handle still open.
                 if (_pipeClient.IsConnected)
                 {
                     Logger.Debug(Logger.LogMode.Detail, Logger.FormatDebugProcess, FileName, (int)PositionNo.PipeClientIsConnect);
 
                     _pipeClient.Close();
-                    _pipeClient.Dispose();
                 }
+                _pipeClient.Dispose();
 
                 // Each Send method already leaves in its finally. This call covers a handle left
                 // open, and with the field null it does nothing.
@@ -1203,8 +1204,8 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
 
             try
             {
-                // A new handle to the named mutex is opened on every call and stored in the static
-                // field. The "Global\" prefix makes the name visible across all sessions on the
+                // A new handle to the named mutex is opened on every call and stored in the
+                // instance's field. The "Global\" prefix makes the name visible across all sessions on the
                 // machine, so only one request at a time, from any process, reaches the service.
                 // Passing false means the handle does not take ownership when it is created;
                 // ownership comes only from WaitOne below.
@@ -1222,6 +1223,12 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                 // The flag is set only after WaitOne succeeds, so LeaveCriticalSection calls
                 // ReleaseMutex only for a lock that was actually acquired. ReleaseMutex on a mutex
                 // the thread does not own throws ApplicationException.
+                _psPipeMutexOwned = true;
+            }
+            catch (AbandonedMutexException)
+            {
+                // The previous holder ended without releasing the lock. WaitOne has still given
+                // it to this thread, so it is released in LeaveCriticalSection like any other.
                 _psPipeMutexOwned = true;
             }
             catch (ApplianceToolException)

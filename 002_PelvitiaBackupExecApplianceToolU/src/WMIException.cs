@@ -10,8 +10,8 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
     public class WMIException : Exception
     {
         /// <summary>
-        /// GetObjectData adds nothing beyond the base data. The serialization constructor therefore
-        /// takes the code as a separate argument and does not read it from info.
+        /// GetObjectData writes the code beside the base data, and the serialization constructor
+        /// reads it back.
         /// </summary>
         private uint _code;
 
@@ -56,6 +56,16 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
         }
 
         /// <summary>
+        /// コンストラクタ(シリアライズデータを指定)
+        /// </summary>
+        /// <param name="info">シリアライズデータ</param>
+        /// <param name="context">ストリームコンテキスト</param>
+        protected WMIException(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+            _code = info.GetUInt32("ErrorCode");
+        }
+
+        /// <summary>
         /// ErrorCode取得
         /// </summary>
         public uint ErrorCode
@@ -71,6 +81,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             base.GetObjectData(info, context);
+            info.AddValue("ErrorCode", _code);
         }
 
     }
