@@ -124,6 +124,12 @@ namespace ApplianceTool.Tests
             _site.StartService();
             _web.Get("best_alert.aspx");
             Assert.Matches("normalButton\"[^>]*checked", _web.Html);
+
+            // A postback after the state changed shows the new state alone.
+            _site.StartService("1");
+            _web.Post("");
+            Assert.Matches("errorButton\"[^>]*checked", _web.Html);
+            Assert.DoesNotMatch("normalButton\"[^>]*checked", _web.Html);
         }
 
         [Theory]

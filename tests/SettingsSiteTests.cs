@@ -35,11 +35,28 @@ namespace ApplianceTool.Tests
         public void AdminPass_ChangesTheSignedInAccountsPassword()
         {
             WebSession s = SignIn("best_adminpass.aspx");
+            s.Post("SavePassButton", "PassTextbox=Changed1", "ConfirmPassTextbox=Changed2");
+            Assert.Contains(Text("ChangePasswordFaliedMsg"), s.Html);
+            s.Post("SavePassButton", "PassTextbox=", "ConfirmPassTextbox=");
+            Assert.Contains(Text("ChangePasswordFaliedMsg"), s.Html);
             s.Post("SavePassButton", "PassTextbox=Changed1", "ConfirmPassTextbox=Changed1");
 
             Assert.Contains(Text("PasswordChangedMsg"), s.Html);
             Assert.EndsWith("best_login.aspx", Landing(SiteFixture.User, SiteFixture.Password));
             Assert.DoesNotContain("best_login.aspx", Landing(SiteFixture.User, "Changed1"));
+        }
+
+        [Fact]
+        public void AdminPass_AfterTheSessionEnds_ButtonsLeadToSignIn_PasswordStays()
+        {
+            foreach (string button in new[] { "ResetPassButton", "SavePassButton" })
+            {
+                WebSession s = SignIn("best_adminpass.aspx");
+                s.EndSession();
+                s.Post(button, "PassTextbox=Changed1", "ConfirmPassTextbox=Changed1");
+                Assert.Equal("/best_login.aspx?timeout=1", s.Url.PathAndQuery);
+            }
+            Assert.DoesNotContain("best_login.aspx", Landing(SiteFixture.User, SiteFixture.Password));
         }
 
         [Fact]
@@ -49,6 +66,9 @@ namespace ApplianceTool.Tests
             string proc1 = Path.Combine(_site.WebRoot, AppSetting("BatProc1"));
             File.Delete(proc1);
             WebSession s = SignIn("best_pass.aspx");
+            s.Post("SaveButton", "UserNameTextbox=admin9", "UserPwTextbox=Pass9word", "ConfirmUserPwTextbox=Pass9wort");
+            Assert.Contains(Text("ChangePasswordFaliedMsg"), s.Html);
+            Assert.Equal("0", AppSetting("PasswordChangeFlag"));
             s.Post("SaveButton", "UserNameTextbox=admin9", "UserPwTextbox=Pass9word", "ConfirmUserPwTextbox=Pass9word");
 
             Assert.Contains(Text("PasswordChangedMsg"), s.Html);
@@ -110,7 +130,7 @@ namespace ApplianceTool.Tests
         }
 
         [Fact]
-        public void Proxy_SaveIsShownAfterwards_NonNumericPortIsRefused()
+        public void Proxy_SaveIsShownAfterwards_NonNumericPortIsRefused_ReadFailureIsShown()
         {
             WebSession s = SignIn("best_proxy.aspx");
             s.Post("ProxySaveButton", "ProxyServerTextBox=proxy.example", "ProxyPortTextBox=3128", "EnableProxyCheckBox=on");
@@ -120,6 +140,13 @@ namespace ApplianceTool.Tests
             Assert.Equal("proxy.example", Value(s.Html, "ProxyServerTextBox"));
             Assert.Equal("3128", Value(s.Html, "ProxyPortTextBox"));
             s.Post("ProxySaveButton", "ProxyPortTextBox=abc");
+            Assert.Contains(Text("ErrorContactAdminMsg"), s.Html);
+
+            // With the service down, neither reading the setting nor Reset passes for "no proxy".
+            _site.StopService();
+            s.Post("ProxyResetButton");
+            Assert.Contains(Text("ErrorContactAdminMsg"), s.Html);
+            s.Get("best_proxy.aspx");
             Assert.Contains(Text("ErrorContactAdminMsg"), s.Html);
         }
 
@@ -180,6 +207,9 @@ namespace ApplianceTool.Tests
             s.Post("RebootButton");
             Assert.Contains(Text("RebootAndLoginAgainMsg"), s.Html);
             Assert.Equal(new[] { "GoReboot Mode=0 -> 0" }, Lines(mark, "GoReboot"));
+            // The parameter file with the password is gone and showing the page does not write it.
+            s.Get("best_finish.aspx");
+            Assert.False(File.Exists(Path.Combine(_site.WebRoot, @"C:\inetpub\wwwroot\ApplianceWeb\Bat\best_proc1.par")));
         }
 
         [Fact]

@@ -122,6 +122,11 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     SetResource();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                // Response.End's abort is passed on, so the page's handlers do not run after it.
+                throw;
+            }
             catch (Exception ex)
             {
                 // Output exceptional error to an operation log

@@ -80,7 +80,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     //  セッション不正：セッションタイムアウトに遷移
                     Logger.Debug(Logger.LogMode.ConsoleAndFile, Logger.FormatDebugProcess, FileName, PositionNo.Page_Load_Timeout);
                     // Passing true ends the response, so the menu is never built without a
-                    // logged-in user. The thread abort this raises is caught and logged below.
+                    // logged-in user. The thread abort this raises is passed on by the catch below.
                     Response.Redirect(UrlTimeout, true);
                 }
                 else
@@ -92,6 +92,11 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     SetResource();
                     SetMenu();
                 }
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                // Response.End's abort is passed on, so the page's handlers do not run after it.
+                throw;
             }
             catch (Exception ex)
             {

@@ -333,6 +333,13 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             // InitializeControl.
             string userName = UserNameTextbox.Text;
             string newPass = PassTextbox.Text;
+            // An empty password, or one the confirm box does not repeat, is not sent.
+            if (newPass.Length == 0 || newPass != ConfirmPassTextbox.Text)
+            {
+                MessageLabel.Text = ExternalResourceManager.GetString("ChangePasswordFaliedMsg", _languageType);
+                Logger.Debug(Logger.LogMode.Local, Logger.FormatDebugEnd, _fileName, (int)PositionNo.no8);
+                return;
+            }
             // These reads sit outside the try. If either app setting key is absent, ToString on
             // null throws out of the handler: no message is shown and the end debug entry is not
             // written.
@@ -438,7 +445,8 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             Logger.Debug(Logger.LogMode.Local, Logger.FormatDebugStart, _fileName, (int)PositionNo.no14);
 
             // Session["LoginUserID"] must be set. If it is null, ToString throws; Page_Load's
-            // catch handles that, but during a Reset click nothing here catches it.
+            // catch handles that, and a Reset click does not run then, since the master page
+            // ends the response first.
             UserNameTextbox.ReadOnly = true;
             // MaxLength becomes the browser's maxlength attribute, limiting input to 20 characters
             // in the page.

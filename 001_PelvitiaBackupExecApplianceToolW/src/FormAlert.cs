@@ -237,11 +237,13 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             {
                 Logger.Debug(Logger.LogMode.Local, Logger.FormatDebugProcess, FileName, (int)PositionNo.no24);
                 normalButton.Checked = true;
+                errorButton.Checked = false;
             }
             else
             {
                 Logger.Debug(Logger.LogMode.Local, Logger.FormatDebugProcess, FileName, (int)PositionNo.no25);
                 errorButton.Checked = true;
+                normalButton.Checked = false;
             }
 
             // The path is relative to the application root. If MsgAlert is not configured,

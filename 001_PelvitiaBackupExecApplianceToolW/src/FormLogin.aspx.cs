@@ -149,7 +149,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web {
           userName.Focus();           //ログイン時に入力フォーカスをユーザIDに移動
 		  // A session without a language is treated as timed out and sent to the timeout URL.
 		  // Passing true ends the response through Response.End, whose ThreadAbortException is
-		  // logged by the catch below and then rethrown by the runtime.
+		  // passed on by the first catch below.
 		  if(Session["Language"] == null) {
 			  Response.Redirect(UrlTimeout, true);
 		  }
@@ -179,6 +179,11 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web {
                   errorFlag.Value = errorFlagNormal;
               }
           }
+      }
+      catch (System.Threading.ThreadAbortException)
+      {
+          // Response.End's abort is passed on, so the page's handlers do not run after it.
+          throw;
       }
       catch (Exception ex)
       {

@@ -56,6 +56,11 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     this.SetResource();
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                // Response.End's abort is passed on, so the page's handlers do not run after it.
+                throw;
+            }
             catch (Exception ex)
             {
                 Logger.Error(Logger.LogMode.Both, ex, Logger.FormatDebugException, FileName, (int)PositionNo.Page_Load_Exception);

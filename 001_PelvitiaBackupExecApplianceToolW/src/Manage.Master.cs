@@ -81,8 +81,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     Logger.Debug(Logger.LogMode.Error, Logger.FormatDebugProcess, FileName, (Int32)PositionNo.Page_Load_Timeout);
 
                     // Redirect with endResponse true ends the request by throwing
-                    // ThreadAbortException, so the catch below logs it as an exception on every
-                    // timeout redirect, and it is then rethrown after the catch.
+                    // ThreadAbortException, which the first catch below passes on.
                     this.Response.Redirect(UrlTimeout, true);
                 }
                 else
@@ -95,6 +94,11 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     // リソース値設定処理
                     SetResource();
                 }
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                // Response.End's abort is passed on, so the page's handlers do not run after it.
+                throw;
             }
             catch (Exception ex)
             {

@@ -114,9 +114,8 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 if (Session["LoginUserID"] == null)
                 {
                     Logger.Debug(Logger.LogMode.Local, Logger.FormatDebugProcess, FileName, (int)PositionNo.Page_Load_Timeout);
-                    // Passing true ends the response with a ThreadAbortException. The catch below
-                    // logs it before the runtime rethrows it, so a timeout also produces an error
-                    // entry, and the else branch never runs.
+                    // Passing true ends the response with a ThreadAbortException. The first catch
+                    // below passes it on, so the else branch and the page's handlers never run.
                     Response.Redirect(UrlTimeout, true);
                 }
                 else
@@ -130,6 +129,11 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     // depend on the session values checked above.
                     SetMenu();
                 }
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                // Response.End's abort is passed on, so the page's handlers do not run after it.
+                throw;
             }
             catch (Exception ex)
             {

@@ -174,8 +174,8 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
         protected void Page_Load(object sender, EventArgs e)
         {
             ULT.Logger.Debug(ULT.Logger.LogMode.Full, ULT.Logger.FormatDebugStart, Filename, (int)PositionNo.Page_Load);
-            // The catch below logs and swallows every failure, so a missing or non-numeric
-            // Session["Language"] leaves the page with its markup defaults and no error shown.
+            // The catch below logs every failure and shows the admin-contact message, so a
+            // missing or non-numeric Session["Language"] does not pass for an empty setting.
             try
             {
                 // Language Type
@@ -204,6 +204,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             catch (Exception ex)
             {
                 ULT.Logger.Error(ULT.Logger.LogMode.Full, ex, ULT.Logger.FormatDebugException, Filename, (int)PositionNo.Page_Load_Exception);
+                Message.Text = ULT.ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType);
             }
             finally
             {

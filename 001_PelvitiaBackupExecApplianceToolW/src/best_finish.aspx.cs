@@ -119,7 +119,6 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             Logger.Debug(Logger.LogMode.DebugLog, Logger.FormatDebugStart, _fileName, (int)PositionNo.Page_Load);
             try{
 
-            UpdateProc1parInfo();
             _languageType = (LanguageType)int.Parse(Session["Language"].ToString());
 
             if (!(IsPostBack))
@@ -173,6 +172,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             catch (Exception ex)
             {
                 Logger.Error(Logger.LogMode.DebugLog, ex, Logger.FormatDebugException, _fileName, (int)PositionNo.Page_Load_Exception);
+                MessageArea.InnerHtml = ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType) + "</br>";
             }
             finally
             {
@@ -193,7 +193,11 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             try
             {
 
-                UpdateProc1parInfo();
+                if (!UpdateProc1parInfo())
+                {
+                    MessageArea.InnerHtml = ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType) + "</br>";
+                    return;
+                }
 
             // ログ出力
             Logger.Information(Logger.LogMode.CatalogLog

@@ -127,7 +127,8 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             }
             catch (Exception ups)
             {
-                // A read failure is only logged, and divTextLog keeps whatever it showed before.
+                // A read failure is logged and shown in place of what divTextLog showed before.
+                divTextLog.InnerText = ExternalResourceManager.GetString("ErrorContactAdminMsg", _lang);
                 Logger.Error(Logger.LogMode.DebugOnly, ups, Logger.FormatDebugException, FileName, (int)PositionNo.no35);
             }
             finally 

@@ -321,7 +321,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 Logger.FormatDebugProcess, _fileName, (int)PositionNo.no5);
                 Logger.Error(Logger.LogMode.PROGRESSMESSAGE,
                      Logger.FormatDebugException,
-                    ExternalResourceManager.GetString("SetOtherGatewayMsg", _languageType), (int)PositionNo.no6);
+                    ExternalResourceManager.GetString("SetOtherIpAddressMsg", _languageType), (int)PositionNo.no6);
                 MessageLabel.Text = ExternalResourceManager.GetString("SetOtherIpAddressMsg", _languageType);
                 return;
             }
@@ -374,7 +374,12 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 string settingWaitTimeSt = ConfigurationManager.AppSettings["NicSettingWaitTime"].ToString();
                 int settingWaitTimeSec = 8;
 
-                bool waitTimeParseFlag = int.TryParse(settingWaitTimeSt, out settingWaitTimeSec);
+                int parsedWaitTimeSec;
+                bool waitTimeParseFlag = int.TryParse(settingWaitTimeSt, out parsedWaitTimeSec);
+                if (waitTimeParseFlag)
+                {
+                    settingWaitTimeSec = parsedWaitTimeSec;
+                }
                 // Blocks the request thread for the whole wait. For example, a value of 8 holds
                 // the response for 8000 ms.
                 Thread.Sleep(settingWaitTimeSec * 1000); // NIC設定が完了するまでは必ず待つ
@@ -462,7 +467,12 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 string settingWaitTimeSt = ConfigurationManager.AppSettings["NicSettingWaitTime"].ToString();
                 int settingWaitTimeSec = 8;
 
-                bool waitTimeParseFlag = int.TryParse(settingWaitTimeSt, out settingWaitTimeSec);
+                int parsedWaitTimeSec;
+                bool waitTimeParseFlag = int.TryParse(settingWaitTimeSt, out parsedWaitTimeSec);
+                if (waitTimeParseFlag)
+                {
+                    settingWaitTimeSec = parsedWaitTimeSec;
+                }
                 Thread.Sleep(settingWaitTimeSec * 1000); // NIC設定が完了するまでは必ず待つ
                 Logger.Debug(Logger.LogMode.RELEASE_MODE, string.Format("Wait End."), new object[0]);
 

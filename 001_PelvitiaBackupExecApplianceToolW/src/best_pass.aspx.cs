@@ -113,6 +113,13 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             Logger.Information(Logger.LogMode.MessageLogFile, Logger.FormatInformation, menu, page);
 
             bool returnValue;
+            // 空のパスワード、確認欄と異なるパスワードは送らない
+            if (UserPwTextbox.Text.Length == 0 || UserPwTextbox.Text != ConfirmUserPwTextbox.Text)
+            {
+                MessageLabel.Text = ExternalResourceManager.GetString("ChangePasswordFaliedMsg", _languageType);
+                Logger.Debug(Logger.LogMode.Both, Logger.FormatDebugEnd, _fileName, (int)PositionNo.no7);
+                return;
+            }
             /*--- parameter handling process ---*/
             returnValue = SetPwAndDomainParameter();
             if (!returnValue)

@@ -80,8 +80,9 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             }
             catch (Exception ex)
             {
-                // A failure here, including one rethrown by SetProxyInfo, is only logged, and the
-                // page renders with empty fields.
+                // A failure here, including one rethrown by SetProxyInfo, is logged and shown, so
+                // the empty fields are not taken for the saved setting.
+                Message.Text = ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType);
                 Logger.Error(Logger.LogMode.ConsoleAndFile, ex, Logger.FormatDebugException, _fileName, PositionNo.no2);
             }
             finally
@@ -275,6 +276,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             }
             catch (Exception ex)
             {
+                Message.Text = ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType);
                 Logger.Error(Logger.LogMode.ConsoleAndFile, ex, Logger.FormatDebugException, _fileName, PositionNo.no10);
             }
             finally

@@ -95,7 +95,7 @@ namespace ApplianceWeb
                     Logger.Debug(Logger.LogMode.ConsoleAndFile, Logger.FormatDebugProcess, FileName, PositionNo.Page_Load_Timeout);
                     // Passing true ends the response here, so SetResource and SetMenu never run
                     // for a request with no logged-in user. The ThreadAbortException that this
-                    // raises is caught and logged by the catch below.
+                    // raises is passed on by the first catch below.
                     Response.Redirect(UrlTimeout, true);
                 }
                 else
@@ -111,6 +111,11 @@ namespace ApplianceWeb
                     SetResource();
                     SetMenu();
                 }
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                // Response.End's abort is passed on, so the page's handlers do not run after it.
+                throw;
             }
             catch(Exception ex)
             {
