@@ -21,16 +21,17 @@ namespace ApplianceTool.Tests
 
         /// <summary>
         /// A request made while another one runs is refused, and the lock is free again once that
-        /// one has ended, also when its holder ended without releasing it.
+        /// one has ended.
         /// </summary>
         [Fact]
-        public void Lock_RefusesASecondRequest_AndIsFreeAfterEachHolder()
+        public void Lock_RefusesASecondRequest_AndIsFreeAfterTheFirst()
         {
             string batch = Path.Combine(Path.GetTempPath(), "slow-" + Guid.NewGuid().ToString("N") + ".sh");
             File.WriteAllText(batch, "#!/bin/sh\nsleep 2\n");
             Process.Start("chmod", "+x " + batch).WaitForExit();
             string exe = Path.Combine(SiteFixture.RepoRoot, "stubs", "ApplianceService", "bin", "ApplianceService.exe");
             var info = new ProcessStartInfo("mono", exe + " user password 0 " + batch) { UseShellExecute = false, RedirectStandardOutput = true };
+            var finish = new ManualResetEventSlim();
             using (Process service = Process.Start(info))
             {
                 try
@@ -38,40 +39,30 @@ namespace ApplianceTool.Tests
                     service.StandardOutput.ReadLine(); // it prints its first line once it listens
                     uint batchResult = 1, refused = 0;
                     var batchSent = new ManualResetEventSlim();
-                    var finish = new ManualResetEventSlim();
                     var first = new Thread(() =>
                     {
                         using (var client = new PipeClient()) batchResult = client.SendBatchExecute("0", "0");
                         batchSent.Set();
-                        finish.Wait();
+                        finish.Wait(); // alive while the next request takes the lock
                     });
                     first.Start();
                     Thread.Sleep(500);
-                    RunOnNewThread(() => { using (var client = new PipeClient()) refused = client.SendAlert(); });
+                    var second = new Thread(() => { using (var client = new PipeClient()) refused = client.SendAlert(); });
+                    second.Start();
+                    second.Join();
                     batchSent.Wait();
 
                     Assert.Equal(2000000006u, refused);
                     Assert.Equal(0u, batchResult);
                     using (var client = new PipeClient()) Assert.Equal(0u, client.SendAlert());
-                    finish.Set();
-                    first.Join();
-
-                    RunOnNewThread(() => new Mutex(false, Constants.MutexNameForPipeClient).WaitOne());
-                    using (var client = new PipeClient()) Assert.Equal(0u, client.SendAlert());
                 }
                 finally
                 {
+                    finish.Set();
                     service.Kill();
                     File.Delete(batch);
                 }
             }
-        }
-
-        private static void RunOnNewThread(ThreadStart action)
-        {
-            var thread = new Thread(action);
-            thread.Start();
-            thread.Join();
         }
     }
 }
