@@ -7,9 +7,9 @@ set -euo pipefail
 cd "$(dirname "$0")"
 port=${PORT:-8080}
 fastcgi_port=${FASTCGI_PORT:-9000}
-web=$PWD/001_PelvitiaBackupExecApplianceToolW/src
+web=$PWD/Pelvitia.BackupExec.ApplianceTool.Web/src
 
-dotnet build -nologo -v q 001_PelvitiaBackupExecApplianceToolW/ApplianceWeb.csproj
+dotnet build -nologo -v q Pelvitia.BackupExec.ApplianceTool.Web/ApplianceWeb.csproj
 dotnet build -nologo -v q stubs/ApplianceService/ApplianceService.csproj
 
 [ $# -gt 0 ] || set -- 0 /bin/true
@@ -24,6 +24,6 @@ web=$run/web
 mono stubs/ApplianceService/bin/ApplianceService.exe Administrator 'P@ssw0rd1' "$@" &
 (cd "$web" && exec fastcgi-mono-server4 /applications=/:"$web"/ /socket=tcp:127.0.0.1:"$fastcgi_port") &
 sed -e "s|@RUN@|$run|g" -e "s|@PORT@|$port|g" -e "s|@WEBROOT@|$web|g" \
-    -e "s|@FASTCGI_PORT@|$fastcgi_port|g" 001_PelvitiaBackupExecApplianceToolW/nginx/appliance.conf > "$run/nginx.conf"
+    -e "s|@FASTCGI_PORT@|$fastcgi_port|g" Pelvitia.BackupExec.ApplianceTool.Web/nginx/appliance.conf > "$run/nginx.conf"
 echo "Serving http://127.0.0.1:$port/index.aspx (user Administrator, password P@ssw0rd1); Ctrl+C stops."
 nginx -p "$run" -c "$run/nginx.conf"
