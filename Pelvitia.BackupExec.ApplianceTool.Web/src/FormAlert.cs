@@ -227,9 +227,9 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             uint alertFlgResult;
             // The client is disposed right after the query. Only the returned code is used after
             // this block.
-            using (PipeClient appliprotocol = new PipeClient())
+            using (PipeClient pipeClient = new PipeClient())
             {
-                alertFlgResult = appliprotocol.SendAlert();
+                alertFlgResult = pipeClient.SendAlert();
             }
             
             // Only 0 means normal. Any non-zero code selects the error state.

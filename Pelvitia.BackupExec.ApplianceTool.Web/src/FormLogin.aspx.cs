@@ -163,10 +163,10 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web {
               //画面にリソースの値設定
               SetResource();
               //パラメータ取得
-              string controlFlag = this.Page.Request.QueryString.Get(UrlParamTimeout);
+              string timeoutQueryString = this.Page.Request.QueryString.Get(UrlParamTimeout);
 
               //パラメータチェック
-              if (string.Compare(controlFlag, ValueTimeout) == 0)
+              if (string.Compare(timeoutQueryString, ValueTimeout) == 0)
               {
                   Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugProcess, FileName, 12);
                   // The hidden field carries "0" normal, "1" login failure or "2" timeout to the

@@ -55,9 +55,9 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     SetResource();
                 }
             }
-            catch (Exception ups)
+            catch (Exception ex)
             {
-                Logger.Error(Logger.LogMode.DebugOnly, ups, Logger.FormatDebugException, FileName, (int)PositionNo.no12);
+                Logger.Error(Logger.LogMode.DebugOnly, ex, Logger.FormatDebugException, FileName, (int)PositionNo.no12);
             }
             finally 
             {
@@ -88,8 +88,8 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             try
             {
                 string buttonText = ExternalResourceManager.GetString("DisplayAndUpdateButton", _lang);
-                string bestDkServer = ExternalResourceManager.GetString("LogTabSecond", _lang);
-                Logger.Information(Logger.LogMode.DebugAndConsole, Logger.FormatInformation, buttonText, bestDkServer);
+                string tabName = ExternalResourceManager.GetString("LogTabSecond", _lang);
+                Logger.Information(Logger.LogMode.DebugAndConsole, Logger.FormatInformation, buttonText, tabName);
                 
                 string logPath = string.Empty;
                 //For Simple & Detail if else
@@ -125,11 +125,11 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     divTextLog.InnerHtml = "<pre>" + HttpUtility.HtmlEncode(logSource) + "</pre>";
                 }
             }
-            catch (Exception ups)
+            catch (Exception ex)
             {
                 // A read failure is logged and shown in place of what divTextLog showed before.
                 divTextLog.InnerText = ExternalResourceManager.GetString("ErrorContactAdminMsg", _lang);
-                Logger.Error(Logger.LogMode.DebugOnly, ups, Logger.FormatDebugException, FileName, (int)PositionNo.no35);
+                Logger.Error(Logger.LogMode.DebugOnly, ex, Logger.FormatDebugException, FileName, (int)PositionNo.no35);
             }
             finally 
             {

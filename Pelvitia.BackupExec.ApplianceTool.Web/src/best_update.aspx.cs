@@ -91,10 +91,10 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             string UpdatePath = string.Empty;
 
             // Get language type
-            ULT.LanguageType _language = (ULT.LanguageType)Enum.Parse(typeof(ULT.LanguageType),Session["Language"].ToString());
+            ULT.LanguageType language = (ULT.LanguageType)Enum.Parse(typeof(ULT.LanguageType),Session["Language"].ToString());
 
             // Check language system
-            if (ULT.LanguageType.Japanese == _language)
+            if (ULT.LanguageType.Japanese == language)
             {
                 // The app settings ExtUpdateJp and ExtUpdateEn give paths relative to the
                 // application root. Path.Combine returns the setting unchanged if it is an

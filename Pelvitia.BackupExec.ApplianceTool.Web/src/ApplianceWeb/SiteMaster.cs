@@ -215,7 +215,7 @@ namespace ApplianceWeb
 
 
             #region FBU
-            string FBUCaptionPass = string.Empty;
+            string fbuCaptionPath = string.Empty;
 
             //  FBUで起動している場合は文言を取得して設定
             String startingKind = Session["StartingKind"].ToString();
@@ -226,15 +226,15 @@ namespace ApplianceWeb
                 //  FBU文言リソースのファイルパスを取得
                 if (_languageType == LanguageType.Jp)
                 {
-                    FBUCaptionPass = Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, FBUCaptionJp);
+                    fbuCaptionPath = Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, FBUCaptionJp);
                 }
                 else
                 {
-                    FBUCaptionPass = Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, FBUCaptionEn);
+                    fbuCaptionPath = Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, FBUCaptionEn);
                 }
 
                 //  FBU文言ファイルが見つからない時
-                bool isFbu = File.Exists(FBUCaptionPass);
+                bool isFbu = File.Exists(fbuCaptionPath);
                 // A missing caption file is only logged to the console, and the footer keeps its
                 // markup content.
                 if (!isFbu)
@@ -250,7 +250,7 @@ namespace ApplianceWeb
                     string FBUCaption = string.Empty;
                     // The caption file is read as Shift_JIS, so the files for both languages must
                     // be saved in that encoding.
-                    using (StreamReader sr = new StreamReader(FBUCaptionPass, Encoding.GetEncoding("Shift_JIS")))
+                    using (StreamReader sr = new StreamReader(fbuCaptionPath, Encoding.GetEncoding("Shift_JIS")))
                     {
                         FBUCaption = sr.ReadToEnd();
                     }
