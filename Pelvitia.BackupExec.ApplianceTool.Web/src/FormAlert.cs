@@ -249,14 +249,11 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             // The path is relative to the application root. If MsgAlert is not configured,
             // Path.Combine throws; Page_Load logs that, and the radio state above has already been
             // set.
-            string alertFile = String.Empty;
-
             // read the alert message file
-            alertFile = Path.Combine(HttpRuntime.AppDomainAppPath, ConfigurationManager.AppSettings["MsgAlert"]);
+            string alertFile = Path.Combine(HttpRuntime.AppDomainAppPath, ConfigurationManager.AppSettings["MsgAlert"]);
             // A missing file is logged at debug level only. The page still shows the state, and
             // the text area keeps its markup content.
-            bool alertFileExist = File.Exists(alertFile);
-            if (alertFileExist == false)
+            if (File.Exists(alertFile) == false)
             {
                 Logger.Debug(Logger.LogMode.Local, Logger.FormatDebugProcess, FileName, (int)PositionNo.no26);
                 Logger.Debug(Logger.LogMode.Local, Logger.FormatDebugException, FileName, AlertFileNotFoundMsg);

@@ -210,8 +210,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web {
       //エンド・ユーザ使用許諾書のコンテンツを取得して、画面に設定する
       string strCopyrightFile = Path.Combine(HttpRuntime.AppDomainAppPath, ConfigurationManager.AppSettings["ExtCopyright"]);
       // The licence text comes from a single setting that is shared by both languages.
-      string _strCopyright = StringFormatter.ExtractBodyData(strCopyrightFile);
-      divTextCopyright.InnerHtml = _strCopyright;
+      divTextCopyright.InnerHtml = StringFormatter.ExtractBodyData(strCopyrightFile);
 
       string strNotesFile = string.Empty;
       //言語情報判断：もし言語は日本だったら、「日本語」ファイルパスを取得
@@ -227,8 +226,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web {
       }
 
       //すべての本体コンテンツを取得して、画面に設定する
-      string _strCaption = StringFormatter.ExtractBodyData(strNotesFile);
-      this.divTextCaption.InnerHtml = _strCaption;
+      this.divTextCaption.InnerHtml = StringFormatter.ExtractBodyData(strNotesFile);
 
       Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugEnd, FileName, 25);
     }

@@ -120,8 +120,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web {
 				}
 				// The file content is placed into the div as raw HTML, so the configured file must
 				// hold markup fit for this page.
-				string _output = StringFormatter.ExtractBodyData(strFile);
-				this.divTextCaption.InnerHtml = _output;
+				this.divTextCaption.InnerHtml = StringFormatter.ExtractBodyData(strFile);
 			}
 			catch (Exception exception) {
 				// If reading or extracting the file fails, the div is cleared so no partial status

@@ -99,8 +99,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web {
 
 			// The extracted content is assigned as raw HTML, not encoded, so the configured file
 			// must contain markup meant to be placed directly inside this div.
-			string _output = StringFormatter.ExtractBodyData(strFile);
-			divTextInfo.InnerHtml = _output;
+			divTextInfo.InnerHtml = StringFormatter.ExtractBodyData(strFile);
 
 			Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugEnd, Filename, (int)PositionNo.SetDownloadLink);
 		}

@@ -104,8 +104,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     logPath = Path.Combine(Logger.LogDetailRootFolder, Logger.LogDetailFileName);
                 }
                 
-                bool isFileExist = File.Exists(logPath); 
-                if (!isFileExist)
+                if (!File.Exists(logPath))
                 {
                     Logger.Debug(Logger.LogMode.DebugOnly, Logger.FormatDebugProcess, FileName, (int)PositionNo.no33);
                     divTextLog.InnerText = ExternalResourceManager.GetString("LogFileNotFoundMsg", _lang);

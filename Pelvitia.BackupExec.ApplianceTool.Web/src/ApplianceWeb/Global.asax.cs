@@ -26,10 +26,8 @@ namespace ApplianceWeb
                 ExternalResourceManager.LoadResources(HttpRuntime.AppDomainAppPath + ConfigurationManager.AppSettings["LanguageXmlFile"].ToString());
                
                 // Load the log file setting at the time of starting of the application.
-                string simpleLogPath = string.Empty;
-                simpleLogPath = HttpRuntime.AppDomainAppPath + ConfigurationManager.AppSettings["SimpleLogPath"].ToString();
-                string detailLogPath = string.Empty;
-                detailLogPath = HttpRuntime.AppDomainAppPath + ConfigurationManager.AppSettings["DetailLogPath"].ToString();
+                string simpleLogPath = HttpRuntime.AppDomainAppPath + ConfigurationManager.AppSettings["SimpleLogPath"].ToString();
+                string detailLogPath = HttpRuntime.AppDomainAppPath + ConfigurationManager.AppSettings["DetailLogPath"].ToString();
 
                 // Each path is split into directory and file name. For example, "logs\simple.log"
                 // becomes the directory "<root>\logs" and the file "simple.log".

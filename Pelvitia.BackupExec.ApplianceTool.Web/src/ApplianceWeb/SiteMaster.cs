@@ -234,10 +234,9 @@ namespace ApplianceWeb
                 }
 
                 //  FBU文言ファイルが見つからない時
-                bool isFbu = File.Exists(fbuCaptionPath);
                 // A missing caption file is only logged to the console, and the footer keeps its
                 // markup content.
-                if (!isFbu)
+                if (!File.Exists(fbuCaptionPath))
                 {
                     Logger.Debug(Logger.LogMode.ConsoleAndFile, Logger.FormatDebugProcess, FileName, PositionNo.SetResource_FBU_MsgError);
                     Logger.Error(Logger.LogMode.ConsoleOnly, Logger.FormatDebugException, FileName, FBUCaptionError);
