@@ -233,7 +233,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             }
             
             // Only 0 means normal. Any non-zero code selects the error state.
-            if (alertFlgResult == 0)
+            if (alertFlgResult == ResultOK_0)
             {
                 Logger.Debug(Logger.LogMode.Local, Logger.FormatDebugProcess, FileName, (int)PositionNo.no24);
                 normalButton.Checked = true;

@@ -142,7 +142,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web {
     /// </summary>
     protected void Page_Load(object sender, System.EventArgs e)
     {
-      Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugStart, FileName, 10);
+      Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugStart, FileName, (int)PositionNo.no10);
       try
       {
           // Focus is requested first so it still applies when the later steps fail.
@@ -159,7 +159,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web {
           PageTitle = ConfigurationManager.AppSettings["PageTitle"];
           if (!IsPostBack)
           {
-              Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugProcess, FileName, 11);
+              Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugProcess, FileName, (int)PositionNo.no11);
               //画面にリソースの値設定
               SetResource();
               //パラメータ取得
@@ -168,7 +168,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web {
               //パラメータチェック
               if (string.Compare(timeoutQueryString, ValueTimeout) == 0)
               {
-                  Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugProcess, FileName, 12);
+                  Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugProcess, FileName, (int)PositionNo.no12);
                   // The hidden field carries "0" normal, "1" login failure or "2" timeout to the
                   // rendered page. These three values must stay in step with whatever reads the
                   // field.
@@ -187,11 +187,11 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web {
       }
       catch (Exception ex)
       {
-        Logger.Error(Logger.LogMode.USER, ex, Logger.FormatDebugException, FileName, 13);
+        Logger.Error(Logger.LogMode.USER, ex, Logger.FormatDebugException, FileName, (int)PositionNo.no13);
       }
       finally
       {
-        Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugEnd, FileName, 14);
+        Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugEnd, FileName, (int)PositionNo.no14);
       }
     }
 
@@ -200,7 +200,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web {
     /// </summary>
     protected void SetResource()
     {
-      Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugStart, FileName, 20);
+      Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugStart, FileName, (int)PositionNo.no20);
       //画面にリソースの値設定
       this.userNameLabel.Text = ExternalResourceManager.GetString("UsernameLabel", _languageType);
       this.passwordLabel.Text = ExternalResourceManager.GetString("PasswordLabel", _languageType);
@@ -216,19 +216,19 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web {
       //言語情報判断：もし言語は日本だったら、「日本語」ファイルパスを取得
       if (this._languageType == LanguageType.Japanese)
       {
-          Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugProcess, FileName, 23);
+          Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugProcess, FileName, (int)PositionNo.no23);
           strNotesFile = Path.Combine(HttpRuntime.AppDomainAppPath, ConfigurationManager.AppSettings["ExtNotesJp"]);
       }
       else
       {
-          Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugProcess, FileName, 24);
+          Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugProcess, FileName, (int)PositionNo.no24);
           strNotesFile = Path.Combine(HttpRuntime.AppDomainAppPath + ConfigurationManager.AppSettings["ExtNotesEn"]);
       }
 
       //すべての本体コンテンツを取得して、画面に設定する
       this.divTextCaption.InnerHtml = StringFormatter.ExtractBodyData(strNotesFile);
 
-      Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugEnd, FileName, 25);
+      Logger.Debug(Logger.LogMode.USER, Logger.FormatDebugEnd, FileName, (int)PositionNo.no25);
     }
     #endregion
 

@@ -10,7 +10,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
     {
         //Debug phương thức (debug_processing)
         private const string FileName = "best_log.aspx.cs";
-        private LanguageType _lang = (LanguageType)1;
+        private LanguageType _lang = LanguageType.Japanese;
         //Log type
         const int SimpleLog = 0;
         const int DetailLog = 1;
