@@ -246,16 +246,16 @@ namespace ApplianceWeb
                     Logger.Debug(Logger.LogMode.ConsoleAndFile, Logger.FormatDebugProcess, FileName, PositionNo.SetResource_FBU_MsgOk);
 
                     //  ファイルから文言を取得
-                    string FBUCaption = string.Empty;
+                    string captionText = string.Empty;
                     // The caption file is read as Shift_JIS, so the files for both languages must
                     // be saved in that encoding.
                     using (StreamReader sr = new StreamReader(fbuCaptionPath, Encoding.GetEncoding("Shift_JIS")))
                     {
-                        FBUCaption = sr.ReadToEnd();
+                        captionText = sr.ReadToEnd();
                     }
 
                     //  リソース内ページ設定に文言を設定
-                    fbuCaption.InnerHtml = "<hr/><pre>" + FBUCaption + "</pre>";
+                    fbuCaption.InnerHtml = "<hr/><pre>" + captionText + "</pre>";
                 }
 
 
