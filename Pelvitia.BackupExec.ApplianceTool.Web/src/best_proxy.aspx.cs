@@ -229,7 +229,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     }
 
                     //プロキシ設定の反映が失敗した場合
-                    else if ((int)resultCode == (int)ResultCode.RebootFailed || (int)resultCode == (int)ResultCode.BestViewRebootFailed)
+                    else if (resultCode == ResultCode.RebootFailed || resultCode == ResultCode.BestViewRebootFailed)
                     {
                         Message.Text = ExternalResourceManager.GetString("SetProxyWarningMsg", _languageType)
                                         + string.Format("({0})", result);
