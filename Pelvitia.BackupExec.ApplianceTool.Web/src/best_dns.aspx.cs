@@ -13,7 +13,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
         //Debug phương thức (debug_processing)
         private const string FileName = "best_dns.aspx.cs";
         private const string DNSIP_Auto = "Auto";
-        private LanguageType _lang = (LanguageType)1;
+        private LanguageType _lang = LanguageType.Japanese;
         private enum PositionNo
         {
             Page_Load = 10,
