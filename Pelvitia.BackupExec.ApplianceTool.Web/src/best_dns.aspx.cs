@@ -146,11 +146,9 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     else
                     {
                         Logger.Debug(Logger.LogMode.DebugOnly, Logger.FormatDebugProcess, FileName, (int)PositionNo.SetDNS_Failure);
-                        bool kindcode = false;
                         // OutputMessage returns false when it did not set Message.Text, and only
                         // then is the generic message with the numeric code written here.
-                        kindcode = this.OutputMessage(result);
-                        if (!kindcode)
+                        if (!this.OutputMessage(result))
                         {
                             Logger.Debug(Logger.LogMode.DebugOnly, Logger.FormatDebugProcess, FileName, (int)PositionNo.SetDNS_ErrorMessage);
                             string resultStr = string.Format("({0})", result);

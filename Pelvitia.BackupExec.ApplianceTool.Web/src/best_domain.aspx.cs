@@ -88,8 +88,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 fileName = Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, DomainCaptionEn);
             }
 
-            bool fileExists = System.IO.File.Exists(fileName);
-            if (fileExists == false)
+            if (System.IO.File.Exists(fileName) == false)
             {
                 Logger.Error(Logger.LogMode.File, Logger.FormatDebugException, Filename, DomainCaptionError);
             }
@@ -181,9 +180,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 {
                     Logger.Debug(Logger.LogMode.Both, Logger.FormatDebugProcess, Filename, (int)PositionNo.StartingKindFBU);
 
-                    bool blRet = false;
-                    blRet = WriteParameterFile(hostName);
-                    if (blRet == false)
+                    if (WriteParameterFile(hostName) == false)
                     {
                         //再起動起動制御ファイルの作成に失敗した場合
                         Logger.Debug(Logger.LogMode.Both, Logger.FormatDebugProcess, Filename, (int)PositionNo.SaveDomain_Click_Failed);
@@ -247,8 +244,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                         {
                             Logger.Debug(Logger.LogMode.Both, Logger.FormatDebugProcess, Filename, (int)PositionNo.StartingKindFBU);
 
-                            bool blRet = WriteParameterFile(oldHostName);
-                            if (blRet == false)
+                            if (WriteParameterFile(oldHostName) == false)
                             {
                                 //書き込みに失敗した場合
                                 Logger.Debug(Logger.LogMode.Both, Logger.FormatDebugProcess, Filename, (int)PositionNo.SaveDomain_Click_Failed);
@@ -430,11 +426,9 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             string fileName_Proc3 = Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, ConfigurationManager.AppSettings["BatProc3"]);
 
             bool blRet = true;
-            bool fileExists = false;
 
             // Exchangeサーバ名，ユーザー名，パスワードの取得
-            fileExists = System.IO.File.Exists(fileName_Proc1);
-            if (fileExists == true)
+            if (System.IO.File.Exists(fileName_Proc1) == true)
             {
                 Logger.Debug(Logger.LogMode.Both, Logger.FormatDebugProcess, Filename, (int)PositionNo.WriteParameterFile_IsExistFile);
 

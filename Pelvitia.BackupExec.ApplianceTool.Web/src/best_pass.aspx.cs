@@ -112,7 +112,6 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             string page = ExternalResourceManager.GetString("SecurityDomainConfigurationTabThird", _languageType);
             Logger.Information(Logger.LogMode.MessageLogFile, Logger.FormatInformation, menu, page);
 
-            bool returnValue;
             // 空のパスワード、確認欄と異なるパスワードは送らない
             if (UserPwTextbox.Text.Length == 0 || UserPwTextbox.Text != ConfirmUserPwTextbox.Text)
             {
@@ -121,15 +120,13 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 return;
             }
             /*--- parameter handling process ---*/
-            returnValue = SetPwAndDomainParameter();
-            if (!returnValue)
+            if (!SetPwAndDomainParameter())
             {
                 Logger.Debug(Logger.LogMode.Both, Logger.FormatDebugEnd, _fileName, (int)PositionNo.no7);
                 return;
             }
 
-            returnValue = WriteParameterFile();
-            if (!returnValue)
+            if (!WriteParameterFile())
             {
                 Logger.Debug(Logger.LogMode.Both, Logger.FormatDebugEnd, _fileName, (int)PositionNo.no8);
                 return;

@@ -118,9 +118,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
             // The extracted body is written as raw HTML, not encoded, so markup in the notice file
             // is rendered as markup.
-            string sTmp = StringFormatter.ExtractBodyData(sExtShutdown);
-
-            divTextInfo.InnerHtml = sTmp;
+            divTextInfo.InnerHtml = StringFormatter.ExtractBodyData(sExtShutdown);
 
             Logger.Debug(Logger.LogMode.LogUi, Logger.FormatDebugEnd, Filename, PositionNo.SetShutdownInfo);
         }
