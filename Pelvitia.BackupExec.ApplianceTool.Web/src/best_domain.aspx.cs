@@ -399,10 +399,10 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             Logger.Debug(Logger.LogMode.Both, Logger.FormatDebugStart, Filename, (int)PositionNo.WriteParameterFile);
 
             //プロセス再起動用引数
-            string host = string.Empty;
-            string exchangeServerName = string.Empty;
+            string subUserPassword = string.Empty;
+            string adminUserName = string.Empty;
             string userName = ConfigurationManager.AppSettings["SubAdminUserName"];
-            string userPassword = string.Empty;
+            string adminPassword = string.Empty;
             string startingKind = BatProc3Param;
             string hostFqdn = string.Empty;
 
@@ -427,7 +427,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
             bool blRet = true;
 
-            // Exchangeサーバ名，ユーザー名，パスワードの取得
+            // 管理ユーザー名，パスワードの取得
             if (System.IO.File.Exists(fileName_Proc1) == true)
             {
                 Logger.Debug(Logger.LogMode.Both, Logger.FormatDebugProcess, Filename, (int)PositionNo.WriteParameterFile_IsExistFile);
@@ -440,11 +440,11 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                         switch (i)
                         {
                             case 0:
-                                exchangeServerName = reader.ReadLine();
+                                adminUserName = reader.ReadLine();
                                 i++;
                                 break;
                             case 1:
-                                userPassword = reader.ReadLine();
+                                adminPassword = reader.ReadLine();
                                 i++;
                                 break;
                             case 2:
@@ -464,10 +464,10 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 // 起動区分ファイル出力
                 string[] strFileName = { fileName_Proc1, fileName_Proc2, fileName_Proc3 };
                 blRet = BatchManager.CreateBatchParameterFile(strFileName, 
-                                                            exchangeServerName, 
-                                                            userPassword, 
+                                                            adminUserName, 
+                                                            adminPassword, 
                                                             userName,
-                                                            host,
+                                                            subUserPassword,
                                                             hostFqdn,
                                                             startingKind);
             }

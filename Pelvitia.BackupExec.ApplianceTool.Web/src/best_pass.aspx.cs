@@ -401,7 +401,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
             string sUserName = ConfigurationManager.AppSettings["SubAdminUserName"];
 
-            string domainName = String.Empty;
+            string subUserPassword = String.Empty;
             string fqdnName = String.Empty;
 
             //登録されているドメイン情報が参加する場合はフルドメイン名を取得する
@@ -438,7 +438,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                                    };
 
             bool blRet = BatchManager.CreateBatchParameterFile(filePathAry,
-                                                               userName, userPw, sUserName, domainName, fqdnName,
+                                                               userName, userPw, sUserName, subUserPassword, fqdnName,
                                                                decFlag);
 
             Logger.Debug(Logger.LogMode.Both, Logger.FormatDebugEnd, _fileName, (int)PositionNo.no37);
