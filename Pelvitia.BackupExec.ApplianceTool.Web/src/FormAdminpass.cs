@@ -351,9 +351,9 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 uint resultPipe;
                 // The pipe client is disposed as soon as the call returns, so the connection is
                 // closed before the result is examined, even when it is an error.
-                using (PipeClient appliprotocol = new PipeClient())
+                using (PipeClient pipeClient = new PipeClient())
                 {
-                    resultPipe = appliprotocol.SendPasswordChange(userName, newPass, specifyUserName, adminUserName);
+                    resultPipe = pipeClient.SendPasswordChange(userName, newPass, specifyUserName, adminUserName);
                 }
 
                 // Only 0 counts as success. Any other code is appended in parentheses; for

@@ -81,9 +81,9 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     DnsIP.Focus();
                 }
             }
-            catch (Exception ups)
+            catch (Exception ex)
             {
-                Logger.Error(Logger.LogMode.DebugOnly, ups, Logger.FormatDebugException, FileName, (int)PositionNo.Page_Load_Exception);
+                Logger.Error(Logger.LogMode.DebugOnly, ex, Logger.FormatDebugException, FileName, (int)PositionNo.Page_Load_Exception);
             }
             finally
             {
@@ -97,16 +97,16 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             try
             {
                 string buttonText = ExternalResourceManager.GetString("ResetButton", _lang);
-                string bestDkServer = ExternalResourceManager.GetString("DNSConfigurationTabThird", _lang);
-                Logger.Information(Logger.LogMode.DebugAndConsole, Logger.FormatInformation, buttonText, bestDkServer);
+                string tabName = ExternalResourceManager.GetString("DNSConfigurationTabThird", _lang);
+                Logger.Information(Logger.LogMode.DebugAndConsole, Logger.FormatInformation, buttonText, tabName);
                 
                 // Reset reloads the saved settings from SettingManager and throws away anything
                 // typed into the fields.
                 SetDNSParameter();
             }
-            catch (Exception ups)
+            catch (Exception ex)
             {
-                Logger.Error(Logger.LogMode.DebugOnly, ups, Logger.FormatDebugException, FileName, (int)PositionNo.ResetDNS_Click_Exception);
+                Logger.Error(Logger.LogMode.DebugOnly, ex, Logger.FormatDebugException, FileName, (int)PositionNo.ResetDNS_Click_Exception);
             }
             finally
             {
@@ -121,10 +121,10 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             try
             {
                 string buttonText = ExternalResourceManager.GetString("SaveButton", _lang);
-                string bestDkServer = ExternalResourceManager.GetString("DNSConfigurationTabThird", _lang);
-                Logger.Information(Logger.LogMode.DebugAndConsole, Logger.FormatInformation, buttonText, bestDkServer);
+                string tabName = ExternalResourceManager.GetString("DNSConfigurationTabThird", _lang);
+                Logger.Information(Logger.LogMode.DebugAndConsole, Logger.FormatInformation, buttonText, tabName);
                
-                using (PipeClient httpManager = new PipeClient())
+                using (PipeClient pipeClient = new PipeClient())
                 {
                     string resultDnsIP = TrimIP(DnsIP.Text);
                     string resultSuffix = TrimSuffix(DnsSuffix.Text);
@@ -132,7 +132,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     // The gateway is read from configuration rather than taken from the page; a
                     // missing key throws and is handled by the catch below.
                     string gatewayIP = ConfigurationManager.AppSettings["FBUGatewayIP"].ToString();
-                    uint result = httpManager.SendDNSSetting(resultDnsIP, resultSuffix, resultWnIP, gatewayIP);
+                    uint result = pipeClient.SendDNSSetting(resultDnsIP, resultSuffix, resultWnIP, gatewayIP);
                     // ERROR_NO_NETWORK is reported to the user as success, the same as
                     // ERROR_SUCCESS, so a save with no network connected still shows the completed
                     // message.
@@ -161,9 +161,9 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     }
                 }
             }
-            catch (Exception ups)
+            catch (Exception ex)
             {
-                Logger.Error(Logger.LogMode.DebugOnly, ups, Logger.FormatDebugException, FileName, (int)PositionNo.SaveDNS_Click_Exception);
+                Logger.Error(Logger.LogMode.DebugOnly, ex, Logger.FormatDebugException, FileName, (int)PositionNo.SaveDNS_Click_Exception);
                 // Any exception, including a missing FBUGatewayIP setting or a failed pipe call,
                 // ends here with the generic message and no result code appended.
                 Message.Text = ExternalResourceManager.GetString("ErrorContactAdminMsg", _lang);
@@ -252,9 +252,9 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 Message.Text = string.Empty;
 
             }
-            catch (Exception ups)
+            catch (Exception ex)
             {
-                Logger.Error(Logger.LogMode.DebugOnly, ups, Logger.FormatDebugException, FileName, (int)PositionNo.SetDNSParamete_Exceptionr);
+                Logger.Error(Logger.LogMode.DebugOnly, ex, Logger.FormatDebugException, FileName, (int)PositionNo.SetDNSParamete_Exceptionr);
                 Message.Text = ExternalResourceManager.GetString("ErrorContactAdminMsg", _lang);
             }
             finally
@@ -272,7 +272,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
         {
             Logger.Debug(Logger.LogMode.DebugOnly, Logger.FormatDebugStart, FileName, (int)PositionNo.outputMessage);
 
-            bool kindcode = true;
+            bool isMessageSet = true;
             // Enum.Parse on the decimal string also succeeds for values that are not defined in
             // ResultCode, which then fall through to the final else branch.
             ResultCode errorType = (ResultCode)Enum.Parse(typeof(ResultCode), errorCode.ToString());
@@ -305,12 +305,12 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             {
                 Logger.Debug(Logger.LogMode.DebugOnly, Logger.FormatDebugProcess, FileName, (int)PositionNo.outputMessage_else);
                 //無条件 
-                kindcode = false;
+                isMessageSet = false;
             }
             
             Logger.Debug(Logger.LogMode.DebugOnly, Logger.FormatDebugEnd, FileName, (int)PositionNo.outputMessage);
 
-            return kindcode;
+            return isMessageSet;
         }
     }
 }

@@ -127,7 +127,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 ProxyPortTextBox.Text = string.Empty;
 
                 //パイプ通信専用クラスインスタンス化
-                using (PipeClient PipeClient = new PipeClient())       
+                using (PipeClient pipeClient = new PipeClient())       
                 {
                     //返却値宣言
                     //プロキシサーバアドレス
@@ -143,7 +143,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
                     // The session must hold LoginUserID and LoginUserDomain. A missing value
                     // throws on ToString, and that exception is rethrown below.
-                    result = PipeClient.SendProxySettingRequest(adminUserName, userDomain, out proxyServer, out proxyPort);
+                    result = pipeClient.SendProxySettingRequest(adminUserName, userDomain, out proxyServer, out proxyPort);
 
                     //パイプ通信メソッド実行結果エラーハンドリング用
                     //実行結果をResultCodeのuint値に変換し表示文言と紐付ける
@@ -185,14 +185,14 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
         {
             Logger.Debug(Logger.LogMode.ConsoleAndFile, Logger.FormatDebugStart, _fileName, PositionNo.no6);
 
-            String executable = ExternalResourceManager.GetString("SaveButton", _languageType);
-            String resource = ExternalResourceManager.GetString("ProxyConfiguration", _languageType);
-            Logger.Information(Logger.LogMode.ConsoleOnly, Logger.FormatInformation, executable, resource);
+            String buttonText = ExternalResourceManager.GetString("SaveButton", _languageType);
+            String pageName = ExternalResourceManager.GetString("ProxyConfiguration", _languageType);
+            Logger.Information(Logger.LogMode.ConsoleOnly, Logger.FormatInformation, buttonText, pageName);
 
             try
             {
                 //パイプ通信専用クラスインスタンス化
-                using (PipeClient PipeClient = new PipeClient())
+                using (PipeClient pipeClient = new PipeClient())
                 {
                     //引数格納変数宣言・初期化
                     string proxyServer = string.Empty;
@@ -216,7 +216,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
                     //実行結果を格納する変数の定義
                     uint result = 0;
-                    result = PipeClient.SendProxySetting(proxyServer, proxyPort, proxyMode, strCurrentUser, strAdmin);
+                    result = pipeClient.SendProxySetting(proxyServer, proxyPort, proxyMode, strCurrentUser, strAdmin);
 
                     //パイプ通信メソッド実行結果エラーハンドリング用
                     //実行結果をResultCodeのuint値に変換し表示文言と紐付ける
@@ -263,9 +263,9 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
         {
             Logger.Debug(Logger.LogMode.ConsoleAndFile, Logger.FormatDebugStart, _fileName, PositionNo.no9);
 
-            String executable = ExternalResourceManager.GetString("ResetButton", _languageType);
-            String resource = ExternalResourceManager.GetString("ProxyConfiguration", _languageType);
-            Logger.Information(Logger.LogMode.ConsoleOnly, Logger.FormatInformation, executable, resource);
+            String buttonText = ExternalResourceManager.GetString("ResetButton", _languageType);
+            String pageName = ExternalResourceManager.GetString("ProxyConfiguration", _languageType);
+            Logger.Information(Logger.LogMode.ConsoleOnly, Logger.FormatInformation, buttonText, pageName);
 
             try
             {

@@ -136,10 +136,10 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             try
             {
                 string sButton = ExternalResourceManager.GetString("RebootButton", _languageType);
-                string sComment = ExternalResourceManager.GetString("RebootAndShutdownTabSecond", _languageType);
+                string sPageName = ExternalResourceManager.GetString("RebootAndShutdownTabSecond", _languageType);
                 // The action is logged before the request is sent, so the log records the attempt
                 // even when the pipe call fails or throws.
-                Logger.Information(Logger.LogMode.LogDbAndEvent, Logger.FormatInformation, sButton, sComment);
+                Logger.Information(Logger.LogMode.LogDbAndEvent, Logger.FormatInformation, sButton, sPageName);
 
                 // Disposing the client when the block ends closes the pipe on both the success and
                 // the exception path.
@@ -191,8 +191,8 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             try
             {
                 string sButton = ExternalResourceManager.GetString("ShutdownButton", _languageType);
-                string sComment = ExternalResourceManager.GetString("RebootAndShutdownTabSecond", _languageType);
-                Logger.Information(Logger.LogMode.LogDbAndEvent, Logger.FormatInformation, sButton, sComment);
+                string sPageName = ExternalResourceManager.GetString("RebootAndShutdownTabSecond", _languageType);
+                Logger.Information(Logger.LogMode.LogDbAndEvent, Logger.FormatInformation, sButton, sPageName);
 
                 using (PipeClient pcSend = new PipeClient())
                 {
