@@ -512,7 +512,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                 RequestPacket request = new RequestPacket();
                 request.Command = CommandCode.SetDNSSetting;
                 // Every request built in this class sets Protocol to 4.
-                request.Protocol = (uint)4;
+                request.Protocol = Constants.ProtocolCode;
 
                 DNSSettingRequestPacket dnsSetInfo = new DNSSettingRequestPacket();
                 dnsSetInfo.IPAddress = ip;
@@ -558,7 +558,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
 
                 RequestPacket request = new RequestPacket();
                 request.Command = CommandCode.GoReboot;
-                request.Protocol = (uint)4;
+                request.Protocol = Constants.ProtocolCode;
 
                 RebootRequestPacket reboot = new RebootRequestPacket();
                 // The enum's numeric value is what is sent: Reboot is 0 and Shutdown is 1.
@@ -615,7 +615,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
 
                 RequestPacket request = new RequestPacket();
                 request.Command = CommandCode.ChangePassword;
-                request.Protocol = (uint)4;
+                request.Protocol = Constants.ProtocolCode;
 
                 PasswordRequestPacket password_info = new PasswordRequestPacket();
                 password_info.UserName = username;
@@ -681,7 +681,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
 
                 RequestPacket request = new RequestPacket();
                 request.Command = CommandCode.SetNetworkSetting;
-                request.Protocol = (uint)4;
+                request.Protocol = Constants.ProtocolCode;
 
                 NetworkSettingRequestPacket net_info = new NetworkSettingRequestPacket();
                 net_info.IPAddress = ip;
@@ -746,7 +746,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
 
                 RequestPacket request = new RequestPacket();
                 request.Command = CommandCode.SetDateTimeSetting;
-                request.Protocol = (uint)4;
+                request.Protocol = Constants.ProtocolCode;
 
                 DateTimeSettingRequestPacket date_info = new DateTimeSettingRequestPacket();
                 // NTP is sent as 0 and NONE as 1.
@@ -811,7 +811,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
 
                 RequestPacket request = new RequestPacket();
                 request.Command = CommandCode.ChangeNamePasswordSetting;
-                request.Protocol = (uint)4;
+                request.Protocol = Constants.ProtocolCode;
 
                 NamePasswordSettingRequestPacket password_info = new NamePasswordSettingRequestPacket();
                 password_info.UserName = username;
@@ -876,7 +876,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
 
                 RequestPacket request = new RequestPacket();
                 request.Command = CommandCode.ChangeHostDomainSetting;
-                request.Protocol = (uint)4;
+                request.Protocol = Constants.ProtocolCode;
 
                 HostDomainSettingRequestPacket host_domain_info = new HostDomainSettingRequestPacket();
                 host_domain_info.HostName = hostname;
@@ -944,7 +944,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
 
                 RequestPacket request = new RequestPacket();
                 request.Command = CommandCode.SetProxySetting;
-                request.Protocol = (uint)4;
+                request.Protocol = Constants.ProtocolCode;
 
                 ProxySettingRequestPacket proxyset = new ProxySettingRequestPacket();
                 proxyset.Server = server;
@@ -1007,7 +1007,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
 
                 RequestPacket request = new RequestPacket();
                 request.Command = CommandCode.Login;
-                request.Protocol = (uint)4;
+                request.Protocol = Constants.ProtocolCode;
 
                 LoginRequestPacket login_info = new LoginRequestPacket();
                 login_info.UserName = username;
@@ -1074,7 +1074,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
 
                 RequestPacket request = new RequestPacket();
                 request.Command = CommandCode.GetProxySetting;
-                request.Protocol = (uint)4;
+                request.Protocol = Constants.ProtocolCode;
 
                 GetProxySettingRequestPacket getproxyinfo = new GetProxySettingRequestPacket();
                 getproxyinfo.UserName = username;
@@ -1130,7 +1130,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
 
                 RequestPacket request = new RequestPacket();
                 request.Command = CommandCode.ExecuteBatch;
-                request.Protocol = (uint)4;
+                request.Protocol = Constants.ProtocolCode;
 
                 BatchExecuteRequestPacket batchRequest = new BatchExecuteRequestPacket();
                 // The flags are passed as strings, exactly as given, with no validation here.
@@ -1174,7 +1174,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                 PacketConverter pc = new PacketConverter();
                 RequestPacket request = new RequestPacket();
                 request.Command = CommandCode.Alert;
-                request.Protocol = (uint)4;
+                request.Protocol = Constants.ProtocolCode;
 
                 // The alert request carries only the command and protocol, with no message body.
                 return (SendRequestPacket(request));
