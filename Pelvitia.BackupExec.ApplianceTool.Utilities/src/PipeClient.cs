@@ -245,12 +245,12 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
             Logger.Debug(Logger.LogMode.Detail, Logger.FormatDebugStart, FileName, (int)PositionNo.Constructor);
 
             // The name "." means the local machine, and the pipe name must match the one the
-            // service listens on. Connect(2000) throws TimeoutException after 2 seconds if no
+            // service listens on. Connect(PipeTimeout) throws TimeoutException after 2 seconds if no
             // server is listening, so the constructor throws and no instance is returned.
-            _pipeClient = new NamedPipeClientStream(".", "PIPE_4D2C77CE-D94D-423A-B9DA-DA4DFBEA294F", PipeDirection.InOut);
+            _pipeClient = new NamedPipeClientStream(".", Constants.PipeName, PipeDirection.InOut);
             // The connection is opened once here and reused by every Send call on this instance,
             // one request and one reply at a time.
-            _pipeClient.Connect(2000);
+            _pipeClient.Connect(Constants.PipeTimeout);
             // ReadMode can only be set after Connect, because the pipe handle exists only from
             // then on. Message mode makes each Read return at most one server message and lets
             // IsMessageComplete report a reply that did not fit.
@@ -1209,7 +1209,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                 // machine, so only one request at a time, from any process, reaches the service.
                 // Passing false means the handle does not take ownership when it is created;
                 // ownership comes only from WaitOne below.
-                _psPipeMutex = new Mutex(false, "Global\\1EE044E7-A6A3-49E8-B552-A712DD814F9E");
+                _psPipeMutex = new Mutex(false, Constants.MutexNameForPipeClient);
                 // This waits at most 100 ms. A busy lock makes the request fail instead of
                 // queueing behind the other caller. The exception thrown here reaches the Send
                 // method's catch and becomes 2000000006. That method's finally still calls
