@@ -164,7 +164,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                         Int32 exitCode = ProcessStart(batchfiles[i]);
                         if (exitCode < ResultSuccess || ResultError <= exitCode)
                         {
-                            return (UInt32)(i + 1);
+                            return i + 1;
                         }
                     }
                 }

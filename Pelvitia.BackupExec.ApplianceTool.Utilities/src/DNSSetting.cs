@@ -44,7 +44,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
             foreach (string ipaddress in _adapterIpList)
             {
                 // Matching ignores case. An empty adapter list always gives false.
-                if (string.Compare(ipaddress, fbuIpAddress, true) == (int)0)
+                if (string.Compare(ipaddress, fbuIpAddress, true) == 0)
                 {
                     ret = true;
                     break;
