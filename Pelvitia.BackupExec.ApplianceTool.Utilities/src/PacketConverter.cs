@@ -34,7 +34,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
 
         public object ToStructure(byte[] buff, Type dataType)
         {
-            object obj = null;
+            object structure = null;
             IntPtr p = IntPtr.Zero;
             try
             {
@@ -45,7 +45,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                 }
                 p = Marshal.AllocHGlobal(dataSize);
                 Marshal.Copy(buff, 0, p, dataSize);
-                obj = Marshal.PtrToStructure(p, dataType);
+                structure = Marshal.PtrToStructure(p, dataType);
             }
             finally
             {
@@ -54,7 +54,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                     Marshal.FreeHGlobal(p);
                 }
             }
-            return obj;
+            return structure;
         }
     }
 }
