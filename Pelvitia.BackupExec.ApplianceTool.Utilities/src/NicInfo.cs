@@ -184,7 +184,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                 string gateway = ConfigurationManager.AppSettings[Constants.ConfigFBUGatewayIP];
 
                 // ソート
-                ArrayList array = new ArrayList();
+                ArrayList networkDataList = new ArrayList();
                 foreach (NetworkSetting n in list)
                 {
                     // Adapters whose gateway equals the configured FBU gateway rank as fbu. If the
@@ -192,29 +192,29 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                     if (n.GateWay == gateway)
                     {
                         // abestを0番目とし fbuを1番目とする
-                        array.Add(new NetworkData(0, ConfigureState.fbu, n));
+                        networkDataList.Add(new NetworkData(0, ConfigureState.fbu, n));
                     }
                     else
                     {
                         if (n.IP != string.Empty)
                         {
                             // 設定済
-                            array.Add(new NetworkData(0, ConfigureState.configured, n));
+                            networkDataList.Add(new NetworkData(0, ConfigureState.configured, n));
                         }
                         else
                         {
                             // 未設定
-                            array.Add(new NetworkData(0, ConfigureState.unconfigured, n));
+                            networkDataList.Add(new NetworkData(0, ConfigureState.unconfigured, n));
                         }
                     }
                 }
-                NetworkData[] sortednetworkdate = (NetworkData[])array.ToArray(typeof(NetworkData));
+                NetworkData[] sortedNetworkData = (NetworkData[])networkDataList.ToArray(typeof(NetworkData));
                 // Orders by state rank first, then by NicID, so ties within a state go to the
                 // lowest NIC number.
-                sortednetworkdate = sortednetworkdate.OrderBy(n => n.State).ThenBy(n => n.NetworkSetting.NicID).ToArray();
+                sortedNetworkData = sortedNetworkData.OrderBy(n => n.State).ThenBy(n => n.NetworkSetting.NicID).ToArray();
 
                 uint i = 0;
-                foreach (NetworkData n in sortednetworkdate)
+                foreach (NetworkData n in sortedNetworkData)
                 {
                     n.SortKey = i;
                     ++i;
@@ -225,13 +225,13 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
                 // with configured NICs 1 and 3 returns NIC 1's IP. With several fbu adapters and
                 // no configured one, the last fbu adapter's IP is kept. With a single adapter,
                 // only an fbu match gives an address.
-                foreach (NetworkData n in sortednetworkdate)
+                foreach (NetworkData n in sortedNetworkData)
                 {
                     if (n.State == ConfigureState.fbu)
                     {
                         ret = n.NetworkSetting.IP;
                     }
-                    else if (n.State != ConfigureState.fbu && n.State != ConfigureState.unconfigured && sortednetworkdate.Length > 1)
+                    else if (n.State != ConfigureState.fbu && n.State != ConfigureState.unconfigured && sortedNetworkData.Length > 1)
                     {
                         ret = n.NetworkSetting.IP;
                         break;
