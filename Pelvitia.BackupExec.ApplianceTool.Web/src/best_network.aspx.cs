@@ -314,8 +314,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             Logger.Debug(Logger.LogMode.RELEASE_MODE,
                 Logger.FormatDebugParameter, strSetInfo);
             // エラーチェック（入力値のIPアドレスがタッチパネルやSGMonが使用しているIPを含まないIPアドレスであるか）
-            bool flag_51 = checkInputGw(inputIp, ConfigurationManager.AppSettings["IPAddress"]);
-            if (!flag_51)
+            if (!checkInputGw(inputIp, ConfigurationManager.AppSettings["IPAddress"]))
             {
                 Logger.Debug(Logger.LogMode.RELEASE_MODE,
                 Logger.FormatDebugProcess, _fileName, (int)PositionNo.no5);
@@ -326,9 +325,8 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 return;
             }
             // エラーチェック（入力値のデフォルトゲートウェイがタッチパネルやSGMonが使用しているIPと異なるIPであるか）
-            bool flag_52 = checkInputGw(inputGateway, ConfigurationManager.AppSettings["FBUGatewayIP"]);
             // The same rule as above, applied to the gateway against FBUGatewayIP.
-            if (!flag_52)
+            if (!checkInputGw(inputGateway, ConfigurationManager.AppSettings["FBUGatewayIP"]))
             {
                 Logger.Debug(Logger.LogMode.RELEASE_MODE,
                 Logger.FormatDebugProcess, _fileName, (int)PositionNo.no7);
@@ -375,8 +373,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 int settingWaitTimeSec = 8;
 
                 int parsedWaitTimeSec;
-                bool waitTimeParseFlag = int.TryParse(settingWaitTimeSt, out parsedWaitTimeSec);
-                if (waitTimeParseFlag)
+                if (int.TryParse(settingWaitTimeSt, out parsedWaitTimeSec))
                 {
                     settingWaitTimeSec = parsedWaitTimeSec;
                 }
@@ -468,8 +465,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 int settingWaitTimeSec = 8;
 
                 int parsedWaitTimeSec;
-                bool waitTimeParseFlag = int.TryParse(settingWaitTimeSt, out parsedWaitTimeSec);
-                if (waitTimeParseFlag)
+                if (int.TryParse(settingWaitTimeSt, out parsedWaitTimeSec))
                 {
                     settingWaitTimeSec = parsedWaitTimeSec;
                 }
@@ -1119,9 +1115,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                             {
                                 //b_netmode.exe相当の処理を行う
                                 Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugProcess, _fileName, (int)PositionNo.no60);
-                                bool flag = false;
-                                flag = FunctionExternalFile((DispLineNo)Enum.Parse(typeof(DispLineNo), lineNo.ToString()));
-                                if (flag)
+                                if (FunctionExternalFile((DispLineNo)Enum.Parse(typeof(DispLineNo), lineNo.ToString())))
                                 {
                                     Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugProcess, _fileName, (int)PositionNo.no61);
                                     isIpModeFunctionChanged = true;
@@ -1569,8 +1563,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 {
                     Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugProcess, _fileName, (int)PositionNo.no96);
                     // 入力した2つのIPアドレスが一致するか判定
-                    bool result = Object.Equals(ipA, ipB);
-                    if (!result)
+                    if (!Object.Equals(ipA, ipB))
                     {
                         Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugProcess, _fileName, (int)PositionNo.no97);
                         flag = true;
@@ -1615,10 +1608,8 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
             string tmpPath = string.Empty;
             string returnStr = string.Empty;
-            bool fileFlag = false;
             tmpPath = Path.Combine(HttpRuntime.AppDomainAppPath, path);
-            fileFlag = File.Exists(tmpPath);
-            if (!fileFlag)
+            if (!File.Exists(tmpPath))
             {
                 Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugProcess, _fileName, (int)PositionNo.no102);
                 //キャプションファイル無し
