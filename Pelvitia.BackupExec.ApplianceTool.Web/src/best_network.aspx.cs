@@ -1421,38 +1421,38 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             string ipAdd = ipAddressDisp.Text;
 
             //エラーハンドル用変数
-            bool flag = true;
-            bool flag2 = true;
+            bool allRewritten = true;
+            bool rewritten = true;
             //ファイル名を生成
             string filePath = string.Empty;
             //rdp_bkuplnch.rdp                   
             filePath = ConfigurationManager.AppSettings["RdpFile_BkupLnch"];
             // A missing appSettings key gives a null path. RewriteExternalfile then fails inside
             // its own try and returns false.
-            flag2 = RewriteExternalfile(filePath, ipAdd);
-            if (!flag2)
+            rewritten = RewriteExternalfile(filePath, ipAdd);
+            if (!rewritten)
             {
-                flag = false;
+                allRewritten = false;
                 Logger.Error(Logger.LogMode.PROGRESSMESSAGE,
                     Logger.FormatDebugException, ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType), (int)PositionNo.no86);
             }
 
             //rdp_beutility.rdp
             filePath = ConfigurationManager.AppSettings["RdpFile_BEUtility"];
-            flag2 = RewriteExternalfile(filePath, ipAdd);
-            if (!flag2)
+            rewritten = RewriteExternalfile(filePath, ipAdd);
+            if (!rewritten)
             {
-                flag = false;
+                allRewritten = false;
                 Logger.Error(Logger.LogMode.PROGRESSMESSAGE,
                     Logger.FormatDebugException, ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType), (int)PositionNo.no87);
             }
 
             //rdp_sgmon.rdp
             filePath = ConfigurationManager.AppSettings["RdpFile_SGMon"];
-            flag2 = RewriteExternalfile(filePath, ipAdd);
-            if (!flag2)
+            rewritten = RewriteExternalfile(filePath, ipAdd);
+            if (!rewritten)
             {
-                flag = false;
+                allRewritten = false;
                 Logger.Error(Logger.LogMode.PROGRESSMESSAGE,
                     Logger.FormatDebugException, ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType), (int)PositionNo.no88);
             }
@@ -1460,10 +1460,10 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
             //rdp_vxgather.rdp
             filePath = ConfigurationManager.AppSettings["RdpFile_Vxgather"];
-            flag2 = RewriteExternalfile(filePath, ipAdd);
-            if (!flag2)
+            rewritten = RewriteExternalfile(filePath, ipAdd);
+            if (!rewritten)
             {
-                flag = false;
+                allRewritten = false;
                 Logger.Error(Logger.LogMode.PROGRESSMESSAGE,
                     Logger.FormatDebugException, ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType), (int)PositionNo.no89);
             }
@@ -1471,16 +1471,16 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
             //rdp_vxmon.rdp
             filePath = ConfigurationManager.AppSettings["RdpFile_Vxmon"];
-            flag2 = RewriteExternalfile(filePath, ipAdd);
-            if (!flag2)
+            rewritten = RewriteExternalfile(filePath, ipAdd);
+            if (!rewritten)
             {
-                flag = false;
+                allRewritten = false;
                 Logger.Error(Logger.LogMode.PROGRESSMESSAGE,
                     Logger.FormatDebugException, ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType), (int)PositionNo.no90);
             }
 
             Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugEnd, _fileName, (int)PositionNo.no91);
-            return flag;
+            return allRewritten;
         }
 
         /// <summary>
@@ -1491,7 +1491,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
         private bool RewriteExternalfile(string path, string ip)
         {
             Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugStart, _fileName, (int)PositionNo.no92);
-            bool flag = true;
+            bool rewritten = true;
             try
             {
                 // All lines are buffered before the file is reopened for writing. Reading and
@@ -1531,7 +1531,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             {
                 // Any read or write error is reported through the return value only, so
                 // FunctionExternalFile can go on to the next file.
-                flag = false;
+                rewritten = false;
                 Logger.Error(Logger.LogMode.RELEASE_MODE,
                     ex, Logger.FormatDebugException, _fileName, (int)PositionNo.no93);
             }
@@ -1539,7 +1539,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             {
                 Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugEnd, _fileName, (int)PositionNo.no94);
             }
-            return flag;
+            return rewritten;
         }
 
         /// <summary>
@@ -1551,7 +1551,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             // unparsable string on either side counts as accepted. An exception counts as
             // rejected.
             Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugStart, _fileName, (int)PositionNo.no95);
-            bool flag = false;
+            bool accepted = false;
             try
             {
                 IPAddress ipA;
@@ -1566,22 +1566,22 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     if (!Object.Equals(ipA, ipB))
                     {
                         Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugProcess, _fileName, (int)PositionNo.no97);
-                        flag = true;
+                        accepted = true;
                     }
                     else
                     {
                         Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugProcess, _fileName, (int)PositionNo.no98);
-                        flag = false;
+                        accepted = false;
                     }
 
                 }
                 else
                 {
                     Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugProcess, _fileName, (int)PositionNo.no99);
-                    flag = true;
+                    accepted = true;
                 }
 
-                return flag;
+                return accepted;
 
             }
             catch (Exception ex)
