@@ -304,13 +304,13 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             string inputIp = IPInput.Text;
             string inputNetMask = NetMaskInput.Text;
             //表示欄から選択対象のNIC名を取得
-            string aryNicName = NICDisplayNameInput.SelectedItem.Text;
+            string nicName = NICDisplayNameInput.SelectedItem.Text;
             // The item value is the NicID text that ShowNetworkParameters stored when it filled
             // the list.
-            uint aryNicDispId = UInt32.Parse(NICDisplayNameInput.SelectedItem.Value);
+            uint nicId = UInt32.Parse(NICDisplayNameInput.SelectedItem.Value);
             string inputGateway = GatewayInput.Text;
             //入力値ログ出力
-            string strSetInfo = string.Format("{0},{1},{2},{3}", inputIp, inputNetMask, aryNicName, inputGateway);
+            string strSetInfo = string.Format("{0},{1},{2},{3}", inputIp, inputNetMask, nicName, inputGateway);
             Logger.Debug(Logger.LogMode.RELEASE_MODE,
                 Logger.FormatDebugParameter, strSetInfo);
             // エラーチェック（入力値のIPアドレスがタッチパネルやSGMonが使用しているIPを含まないIPアドレスであるか）
@@ -344,7 +344,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 uint rc;
                 using (PipeClient pipe = new PipeClient())
                 {
-                    rc = pipe.SendNetworkSetting(inputIp, inputNetMask, aryNicDispId, inputGateway, mode);
+                    rc = pipe.SendNetworkSetting(inputIp, inputNetMask, nicId, inputGateway, mode);
                 }
 
                 // On failure the form is not reinitialised, so the typed values stay in place for
@@ -421,11 +421,11 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             //パラメータ取得
             string strIpAddress = string.Empty;
             string strNetMask = string.Empty;
-            string aryNicName = NICDisplayNameInput.SelectedItem.Text;
-            uint aryNicDispId = UInt32.Parse(NICDisplayNameInput.SelectedItem.Value);
+            string nicName = NICDisplayNameInput.SelectedItem.Text;
+            uint nicId = UInt32.Parse(NICDisplayNameInput.SelectedItem.Value);
             string strDefaultGW = string.Empty;
             //パラメータログ出力
-            string strDHCPChange = string.Format("{0},{1},{2},{3}", strIpAddress, strNetMask, aryNicName, strDefaultGW);
+            string strDHCPChange = string.Format("{0},{1},{2},{3}", strIpAddress, strNetMask, nicName, strDefaultGW);
             Logger.Debug(Logger.LogMode.RELEASE_MODE,
                 Logger.FormatDebugParameter, strDHCPChange);
             //パイプ通信処理
@@ -438,7 +438,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 {
                     // UseDHCP is sent with empty address, mask and gateway. Only the adapter ID
                     // carries meaning.
-                    rc = pipe.SendNetworkSetting(strIpAddress, strNetMask, aryNicDispId, strDefaultGW, mode);
+                    rc = pipe.SendNetworkSetting(strIpAddress, strNetMask, nicId, strDefaultGW, mode);
                 }
 
                 if (rc != (uint)ResultCode.RESULT_SUCCESS)
@@ -616,8 +616,8 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 {
                     // A missing label stops the whole method, so the remove buttons and captions
                     // also stay unset.
-                    Label lineNo = (Label)DisplayAreaPanel.FindControl(IdLineNoDisp + lineCnt.ToString());
-                    if (lineNo == null)
+                    Label lineNoLabel = (Label)DisplayAreaPanel.FindControl(IdLineNoDisp + lineCnt.ToString());
+                    if (lineNoLabel == null)
                     {
                         Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugEnd, _fileName, (int)PositionNo.no20);
                         Logger.Error(Logger.LogMode.PROGRESSMESSAGE,
@@ -625,21 +625,21 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                         return;
                     }
                     // For example, row 3 is labelled "#03:".
-                    lineNo.Text = "#" + lineCnt.ToString().PadLeft(2, '0') + ":";
+                    lineNoLabel.Text = "#" + lineCnt.ToString().PadLeft(2, '0') + ":";
                 }
                 //表示部品の削除ボタン
                 for (int lineCnt = (int)DispLineNo.line02; lineCnt <= NicMaxNumDefault; lineCnt++)
                 {
                     // The loop starts at row 2 because row 1 has no remove button.
-                    Button lineNo = (Button)DisplayAreaPanel.FindControl(IdRemoveButton + lineCnt.ToString());
-                    if (lineNo == null)
+                    Button removeButton = (Button)DisplayAreaPanel.FindControl(IdRemoveButton + lineCnt.ToString());
+                    if (removeButton == null)
                     {
                         Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugEnd, _fileName, (int)PositionNo.no22);
                         Logger.Error(Logger.LogMode.PROGRESSMESSAGE,
                             Logger.FormatDebugException, _fileName, (int)PositionNo.no23);
                         return;
                     }
-                    lineNo.Text = ExternalResourceManager.GetString("RemoveButton", _languageType);
+                    removeButton.Text = ExternalResourceManager.GetString("RemoveButton", _languageType);
                 }
 
                 // Only JP selects the Japanese captions. Every other LanguageType gets the English
@@ -1496,20 +1496,20 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             {
                 // All lines are buffered before the file is reopened for writing. Reading and
                 // writing the same path at once would truncate it before it was read.
-                ArrayList charArray = new ArrayList();
+                ArrayList lines = new ArrayList();
                 using (StreamReader sr = new StreamReader(path))
                 {
                     // 読み込む
                     while (sr.Peek() >= 0)
                     {
                         //IPアドレスの更新
-                        string tempStr = sr.ReadLine();
-                        int index = tempStr.ToLower().IndexOf("full address:s:");
+                        string line = sr.ReadLine();
+                        int index = line.ToLower().IndexOf("full address:s:");
                         if (index >= 0)
                         {
-                            tempStr = "full address:s:" + ip;
+                            line = "full address:s:" + ip;
                         }
-                        charArray.Add(tempStr);
+                        lines.Add(line);
                     }
 
                 }
@@ -1518,11 +1518,11 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 Encoding enc = Encoding.GetEncoding("UTF-8");
                 // 書き込む
                 using (FileStream stream = new FileStream(path, FileMode.Create, FileAccess.Write, FileShare.Read))
-                using (StreamWriter sr = new StreamWriter(stream, enc))
+                using (StreamWriter sw = new StreamWriter(stream, enc))
                 {
-                    foreach (string str in charArray)
+                    foreach (string str in lines)
                     {
-                        sr.WriteLine(str);
+                        sw.WriteLine(str);
                     }
 
                 }
@@ -1556,10 +1556,10 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             {
                 IPAddress ipA;
                 // IPアドレスを入力しているか判定
-                bool ipAddressWithCommaA = IPAddress.TryParse(inputTargetIpA, out ipA);
+                bool isIpAddressA = IPAddress.TryParse(inputTargetIpA, out ipA);
                 IPAddress ipB;
-                bool ipAddressWithCommaB = IPAddress.TryParse(inputTargetIpB, out ipB);
-                if ((ipAddressWithCommaA && ipAddressWithCommaB) != false)
+                bool isIpAddressB = IPAddress.TryParse(inputTargetIpB, out ipB);
+                if ((isIpAddressA && isIpAddressB) != false)
                 {
                     Logger.Debug(Logger.LogMode.RELEASE_MODE, Logger.FormatDebugProcess, _fileName, (int)PositionNo.no96);
                     // 入力した2つのIPアドレスが一致するか判定
