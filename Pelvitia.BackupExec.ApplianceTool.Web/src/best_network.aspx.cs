@@ -1504,10 +1504,10 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     {
                         //IPアドレスの更新
                         string line = sr.ReadLine();
-                        int index = line.ToLower().IndexOf("full address:s:");
+                        int index = line.ToLower().IndexOf(Constants.RdpFileReplaceWordIp);
                         if (index >= 0)
                         {
-                            line = "full address:s:" + ip;
+                            line = Constants.RdpFileReplaceWordIp + ip;
                         }
                         lines.Add(line);
                     }
