@@ -148,8 +148,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
                 string filePath = HttpRuntime.AppDomainAppPath + ConfigurationManager.AppSettings["MsgbestIPsetter"].ToString();
 
-                bool exist = File.Exists(filePath);
-                if (exist == false)
+                if (File.Exists(filePath) == false)
                 {
                     Logger.Debug(Logger.LogMode.DebugLog, Logger.FormatDebugProcess, _fileName, (int)PositionNo.FinishButton_Click_Junction9);
                     MessageArea.InnerHtml += ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType) + "</br>";
@@ -220,8 +219,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                 initSettingOk = false;
             }
             //API仕様書_ApplianceServer_v(1.0.1.1_β) 8.NICポートIP設定取得 を使用してチェック
-            bool networkStatus = CheckNetworkSetting();
-            if (networkStatus == false)
+            if (CheckNetworkSetting() == false)
             {
                 Logger.Debug(Logger.LogMode.DebugLog, Logger.FormatDebugProcess, _fileName, (int)PositionNo.FinishButton_Click_Junction2);
                 initSettingOk = false;
@@ -336,8 +334,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                         {
                             string v = filePath[cnt];
 
-                            bool exist = File.Exists(v);
-                            if (exist == false)
+                            if (File.Exists(v) == false)
                             {
                                 Logger.Debug(Logger.LogMode.DebugLog, Logger.FormatDebugProcess, _fileName, (int)PositionNo.FinishButton_Click_Junction9);
                                 MessageArea.InnerHtml += ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType) + "</br>";
