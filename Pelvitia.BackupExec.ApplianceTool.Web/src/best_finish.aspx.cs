@@ -350,7 +350,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                                 }
                             }
 
-                            if ((long)sendBatchExecute == cnt + 1)
+                            if (sendBatchExecute == cnt + 1)
                             {
                                 break;
                             }
