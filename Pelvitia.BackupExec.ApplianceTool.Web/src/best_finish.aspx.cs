@@ -105,9 +105,9 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
         }
 
-        string proc1_string_1;        // Administrator
-        string proc1_string_2;       // password
-        string proc1_string_3;   // No-Domain or computerName or DomainName
+        string proc1UserName;        // Administrator
+        string proc1Password;       // password
+        string proc1DomainOrMachineName;   // No-Domain or computerName or DomainName
 
         /// <summary>
         /// Page_Load イベント ハンドラです。
@@ -579,13 +579,13 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
             {
 
                 string path = @"C:\inetpub\wwwroot\ApplianceWeb\Bat\best_proc1.par";
-                proc1_string_1 = string.Empty;
-                proc1_string_2 = string.Empty;
-                proc1_string_3 = string.Empty;
+                proc1UserName = string.Empty;
+                proc1Password = string.Empty;
+                proc1DomainOrMachineName = string.Empty;
 
                 if (!File.Exists(path))
                 {
-                    proc1_string_2 = ConfigurationManager.AppSettings["Password"].ToString();
+                    proc1Password = ConfigurationManager.AppSettings["Password"].ToString();
 
                 }
 
@@ -601,20 +601,20 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
                             if (intLine == 1)       // IF 1行目
                             {
-                                proc1_string_1 = sr.ReadLine();
+                                proc1UserName = sr.ReadLine();
 
                             }
                             if (intLine == 2)       // IF 2行目
                             {
-                                proc1_string_2 = sr.ReadLine();  // パスワード
+                                proc1Password = sr.ReadLine();  // パスワード
                                 break;
 
                             }
                         }
 
-                        if (proc1_string_2.Length == 0)
+                        if (proc1Password.Length == 0)
                         {
-                            proc1_string_2 = ConfigurationManager.AppSettings["Password"].ToString();
+                            proc1Password = ConfigurationManager.AppSettings["Password"].ToString();
                         }
                     }
                 }
@@ -623,28 +623,28 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
                 if (domainsetting.JoinDomain)
                 {
-                    if (proc1_string_1.Length == 0)
+                    if (proc1UserName.Length == 0)
                     {
-                        proc1_string_1 = ConfigurationManager.AppSettings["AdminUserName"].ToString();
+                        proc1UserName = ConfigurationManager.AppSettings["AdminUserName"].ToString();
                     }
                 
 
-                    proc1_string_3 = domainsetting.Domain;
+                    proc1DomainOrMachineName = domainsetting.Domain;
 
                 }
 
                 else
                 {
-                    if (proc1_string_1.Length == 0)
+                    if (proc1UserName.Length == 0)
                     {
-                        proc1_string_1 = ConfigurationManager.AppSettings["AdminUserName"].ToString();
+                        proc1UserName = ConfigurationManager.AppSettings["AdminUserName"].ToString();
                     }
-                    proc1_string_3 = System.Environment.MachineName;
+                    proc1DomainOrMachineName = System.Environment.MachineName;
 
                 }
 
                 Encoding enc = Encoding.GetEncoding("shift_jis");
-                System.IO.File.WriteAllLines(path, new string[] { proc1_string_1, proc1_string_2, proc1_string_3 }, enc);
+                System.IO.File.WriteAllLines(path, new string[] { proc1UserName, proc1Password, proc1DomainOrMachineName }, enc);
 
                 rtn = true;
             }
