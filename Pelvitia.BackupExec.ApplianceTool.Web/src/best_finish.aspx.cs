@@ -160,8 +160,8 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                     MessageArea.InnerHtml = string.Empty;
                     while (sr.Peek() >= 0)
                     {
-                        string temp = sr.ReadLine();
-                        MessageArea0.InnerHtml += temp + "</br>";
+                        string line = sr.ReadLine();
+                        MessageArea0.InnerHtml += line + "</br>";
                     }
                 }  // end of using (StreamReader sr = new StreamReader(filePath, Encoding.GetEncoding("shift_Jis")))
 
@@ -248,16 +248,16 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
             //API仕様書_ApplianceServer_v(1.0.1.1_β) 表8.2.3.11.1 に記載されているRet値
                 // バッチプロセス実行通信
-                uint sendBatchExecute;
+                uint batchResult;
 
                 using (PipeClient client = new PipeClient())
                 {
-                    sendBatchExecute = client.SendBatchExecute(
+                    batchResult = client.SendBatchExecute(
                             ((int)phase2Flg).ToString(),
                             ((int)batproc2flag).ToString());
                 }
  
-                switch (sendBatchExecute)
+                switch (batchResult)
                 {
                     case (uint)ResultCode.ApplicianceServerOk:
                     case (uint)ResultCode.ApplicianceServerCaAgentError:
@@ -276,7 +276,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                         break;
                 }
 
-                switch (sendBatchExecute)
+                switch (batchResult)
                 {
                         case (uint)ResultCode.ApplicianceServerOk:
                         case (uint)ResultCode.ApplicianceServerCaAgentError:
@@ -308,7 +308,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                         break;
                 }
 
-                switch (sendBatchExecute)
+                switch (batchResult)
                 {
                     case (uint)ResultCode.ApplicianceServerOk:
                     case (uint)ResultCode.ApplicianceServerStorageError:
@@ -323,34 +323,34 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                         //   2009年F発表版 画面設計書 1.2.1.1.(2) に記載されているメッセージを表示する。
                         //   完了画面 の画面設計書図に記載されているメッセージを表示する。
 
-                        string[] filePath = 
+                        string[] messageFilePaths = 
                 {
                     HttpRuntime.AppDomainAppPath + ConfigurationManager.AppSettings["BatProcErr1"].ToString(),
                     HttpRuntime.AppDomainAppPath + ConfigurationManager.AppSettings["BatProcErr2"].ToString(),
                     HttpRuntime.AppDomainAppPath + ConfigurationManager.AppSettings["BatProcErr3"].ToString()
                 };
 
-                        for (int cnt = 0; cnt < filePath.Length; cnt++)
+                        for (int cnt = 0; cnt < messageFilePaths.Length; cnt++)
                         {
-                            string v = filePath[cnt];
+                            string messageFilePath = messageFilePaths[cnt];
 
-                            if (File.Exists(v) == false)
+                            if (File.Exists(messageFilePath) == false)
                             {
                                 Logger.Debug(Logger.LogMode.DebugLog, Logger.FormatDebugProcess, _fileName, (int)PositionNo.FinishButton_Click_Junction9);
                                 MessageArea.InnerHtml += ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType) + "</br>";
                                 continue;
                             }
 
-                            using (StreamReader sr = new StreamReader(v, Encoding.GetEncoding("shift_Jis")))
+                            using (StreamReader sr = new StreamReader(messageFilePath, Encoding.GetEncoding("shift_Jis")))
                             {
                                 while (sr.Peek() >= 0)
                                 {
-                                    string temps = sr.ReadLine();
-                                    MessageArea.InnerHtml += temps + "</br>";
+                                    string line = sr.ReadLine();
+                                    MessageArea.InnerHtml += line + "</br>";
                                 }
                             }
 
-                            if (sendBatchExecute == cnt + 1)
+                            if (batchResult == cnt + 1)
                             {
                                 break;
                             }
@@ -358,23 +358,23 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
                         break;
                 }
 
-            if (sendBatchExecute != (uint)ResultCode.ApplicianceServerOk)
+            if (batchResult != (uint)ResultCode.ApplicianceServerOk)
             {
                 Logger.Debug(Logger.LogMode.DebugLog, Logger.FormatDebugProcess, _fileName, (int)PositionNo.FinishButton_Click_Junction10);
-                if (sendBatchExecute != (uint)ResultCode.ApplicianceServerOtherError
-                    && sendBatchExecute != (uint)ResultCode.ApplicianceServerStorageError
-                    && sendBatchExecute != (uint)ResultCode.ApplicianceServerCaAgentError)
+                if (batchResult != (uint)ResultCode.ApplicianceServerOtherError
+                    && batchResult != (uint)ResultCode.ApplicianceServerStorageError
+                    && batchResult != (uint)ResultCode.ApplicianceServerCaAgentError)
                 {
-                    MessageArea.InnerHtml = ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType) + string.Format("({0})", sendBatchExecute.ToString());
+                    MessageArea.InnerHtml = ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType) + string.Format("({0})", batchResult.ToString());
                 }
                 Logger.Error(Logger.LogMode.CatalogLog
                     , Logger.FormatDebugException
-                    , ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType) + string.Format("({0})", sendBatchExecute.ToString())
+                    , ExternalResourceManager.GetString("ErrorContactAdminMsg", _languageType) + string.Format("({0})", batchResult.ToString())
                     , (int)PositionNo.FinishButton_Click_Junction10);
                 return;
             }
  
-            switch (sendBatchExecute)
+            switch (batchResult)
             {
                 case (uint)ResultCode.ApplicianceServerOk:
                     // 完了自動処理開始フラグにFalseを設定する。
@@ -541,12 +541,12 @@ namespace Pelvitia.BackupExec.ApplianceTool.Web
 
             try
             {
-                List<NetworkSetting> nl = new List<NetworkSetting>();
-                SettingManager.GetNetworkSetting(ref nl);
+                List<NetworkSetting> networkSettings = new List<NetworkSetting>();
+                SettingManager.GetNetworkSetting(ref networkSettings);
 
-                foreach (NetworkSetting ns in nl)
+                foreach (NetworkSetting setting in networkSettings)
                 {
-                    if (ns.IP != "")
+                    if (setting.IP != "")
                     {
                        ipinputcnt += 1;
                     }
