@@ -1267,7 +1267,9 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
         /// <summary>
         /// PHset起動のアラート文言(アプライアンスエラー時)Phase2
         /// </summary>
-        public const string ConfigBatProcErrA = "BatProcErrA"; public enum Phase2Flag
+        public const string ConfigBatProcErrA = "BatProcErrA";
+
+        public enum Phase2Flag
         {
             /// <summary>
             /// 未実施

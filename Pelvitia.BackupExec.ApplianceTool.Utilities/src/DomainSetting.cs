@@ -20,7 +20,7 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
             _hostName = hostName;
             _domain = domain;
             // A null joinDomain counts as not joined.
-            _joinDomain = ((joinDomain.HasValue) ? joinDomain.Value : false);
+            _joinDomain = joinDomain.HasValue ? joinDomain.Value : false;
         }
 
 

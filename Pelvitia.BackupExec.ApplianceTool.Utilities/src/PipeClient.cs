@@ -1171,7 +1171,6 @@ namespace Pelvitia.BackupExec.ApplianceTool.Utilities
             {
                 EnterCriticalSection();
 
-                PacketConverter pc = new PacketConverter();
                 RequestPacket request = new RequestPacket();
                 request.Command = CommandCode.Alert;
                 request.Protocol = Constants.ProtocolCode;
